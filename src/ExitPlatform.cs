@@ -93,9 +93,9 @@ public class ExitPlatform : MonoBehaviour {
 		// Only the final world levels the party fully: a large XP grant, a full heal and the
 		// "FullLevel" effect on each hero, which StopExitPlatform stops again.
 		if (Application.loadedLevelName == "Forge") {
-			PartyManager.GiveXPToParty(99999999);
+			PartyManager.GiveXPToParty(99999999, false);
 			foreach (var hero in PartyManager.GetPartyList()) {
-				PartyManager.HealHero(100, hero.iPartyID);
+				PartyManager.HealHero(100, hero.iPartyID, true, false, false);
 				EventHandler.TriggerPlayEffect("FullLevel", hero.iPartyID);
 			}
 		}
@@ -251,7 +251,7 @@ public class ExitPlatform : MonoBehaviour {
             EventHandler.TriggerScreenFade(new Color(1f, 1f, 1f, 1f), 0.1f);
             // The quick 0.1 s fade covers the half-second wait before the next screen is chosen.
             StartCoroutine(StopBookCoroutine());
-            EventHandler.TriggerPlayMouseDownSound();
+            EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
         }
 		HoverRectangles.Add(new Rect(Screen.width / 2 - 56, Screen.height - 128, 112, 32));
 	}
@@ -275,7 +275,7 @@ public class ExitPlatform : MonoBehaviour {
 		if (GUI.Button(new Rect(Screen.width / 2 - 128, Screen.height - 190, 256, 42), "Read Again") || TestKeyPress(KeyCode.R) || TestKeyPress(KeyCode.A)) {
 			GUIState = GUIStates.Main;
 			StartCoroutine(StartBookCoroutine());
-			EventHandler.TriggerPlayMouseDownSound();
+			EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
 		}
 		HoverRectangles.Add(new Rect(Screen.width / 2 - 128, Screen.height - 190, 256, 42));
 
@@ -283,7 +283,7 @@ public class ExitPlatform : MonoBehaviour {
 		GUI.color = Color.white;
 		if (GUI.Button(new Rect(Screen.width / 2 - 56, Screen.height - 100, 112, 32), "Done") || TestKeyPress(KeyCode.D) || TestKeyPress(KeyCode.Return)) {
 			StopExitPlatform();
-			EventHandler.TriggerPlayMouseDownSound();
+			EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
 		}
 		HoverRectangles.Add(new Rect(Screen.width / 2 - 56, Screen.height - 100, 112, 32));
 	}
@@ -319,7 +319,7 @@ public class ExitPlatform : MonoBehaviour {
 			// The final world has no next world to load, so Done either shows the party screen or
 			// ends the exit.
 			if (GUI.Button(new Rect(Screen.width / 2 - 56, Screen.height - 44, 112, 32), "Done") || TestKeyPress(KeyCode.D) || TestKeyPress(KeyCode.Return)) {
-                EventHandler.TriggerPlayMouseDownSound();
+                EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
                 if (iNewPartySize > 0) {
 					GUIState = GUIStates.PartyUnlock;
 				} else {
@@ -338,11 +338,11 @@ public class ExitPlatform : MonoBehaviour {
 			// Return is bound to both Let's Go and Stay Here; since Let's Go is tested first, its
 			// result takes hold within the same event.
 			if (GUI.Button(new Rect(Screen.width / 2 - 56, Screen.height - 125, 112, 50), "Let's Go") || TestKeyPress(KeyCode.L) || TestKeyPress(KeyCode.G) || TestKeyPress(KeyCode.Return)) {
-                EventHandler.TriggerPlayMouseDownSound();
+                EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
 				// The run's buffs, health, continue flag and stats are reset before loading, so
 				// the next world starts fresh.
 				PartyBuffManager.ClearBuffList(-1);
-                PartyManager.HealHero(100, -1, true);
+                PartyManager.HealHero(100, -1, true, false, false);
                 GameManager.SetContinueGame(false);
 				MiscValues.ClearAllStats();
 
@@ -375,7 +375,7 @@ public class ExitPlatform : MonoBehaviour {
 			GUI.skin = DoneButton;
 			GUI.color = Color.white;
 			if (GUI.Button(new Rect(Screen.width / 2 - 56, Screen.height - 45, 112, 32), "Stay Here") || TestKeyPress(KeyCode.S) || TestKeyPress(KeyCode.H) || TestKeyPress(KeyCode.Return)) {
-                EventHandler.TriggerPlayMouseDownSound();
+                EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
 				StopExitPlatform();
 			}
 			HoverRectangles.Add(new Rect(Screen.width / 2 - 56, Screen.height - 45, 112, 32));
@@ -402,7 +402,7 @@ public class ExitPlatform : MonoBehaviour {
 		GUI.color = Color.white;
 		if (GUI.Button(new Rect(Screen.width / 2 - 56, Screen.height - 44, 112, 32), "Done") || TestKeyPress(KeyCode.D) || TestKeyPress(KeyCode.Return)) {
 			GUIState = GUIStates.LevelUnlock;
-			EventHandler.TriggerPlayMouseDownSound();
+			EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
 		}
 		HoverRectangles.Add(new Rect(Screen.width / 2 - 56, Screen.height - 44, 112, 32));
 	}

@@ -1,57 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Mutable value type: every copy is independent, so changes must be written back into
-/// HeroLibrary's list to persist.
-/// </summary>
-public struct HeroTemplate
-{
-    public Color CardColor;
-
-    /// <summary>
-    /// bStartsUnlocked is the default used by new games and resets. bUnlocked is the current state
-    /// restored from save data.
-    /// </summary>
-    public bool bStartsUnlocked, bUnlocked, bRecentlyUnlocked, bLevelledRecently;
-
-    public object HeroObject, HeroTransformObject, HeroTexture;
-    public int iHeroID, iBaseStrength, iBaseAgility, iBaseIntel, iBaseLuck,
-        iBonusStrength, iBonusAgility, iBonusIntel, iBonusLuck,
-        iStrength, iAgility, iIntel, iLuck, iBonusDamagePerc,
-        iBaseHP, iBaseDamage, iBaseArmor,
-        iMaxHP, iCurrentHP, iDamage, iCritChance, iCritAmount, iAccuracy, iArmor,
-        iBonusHP, iBonusDamage, iBonusArmor,
-        iXP, iLevel;
-
-    public float[] StatGain;
-
-    public string HeroName, CoreAttribute;
-
-    public string MainAttack, MainAttackDescription, MainAttackDescriptionTB, StrongAttack, StrongAttackDescription, StrongAttackDescriptionTB, UltraAttack, UltraAttackDescription, UltraAttackDescriptionTB;
-    public int[] MainA, MainB, StrongA, StrongB, StrongATB, StrongBTB, UltraA, UltraB, UltraATB, UltraBTB;
-    public int iMainAttackLevel, iStrongAttackLevel, iUltraAttackLevel;
-
-    //Mana
-    public int iManaPoints, iMana;
-
-    //Skill damage modifiers
-    public int iBonus_SkillDamagePerc;
-
-    //Hex
-    public bool bHexed;
-    public int iHex_Timer, iHex_Turns;
-
-    //Snowy
-    public bool bFrozen;
-    public int iFrozen_Timer, iFrozen_Turns;
-
-    //Charmed
-    public int iCharmed_Timer;
-
-    //DPS
-    public int iDPS;
-}
 internal static class HeroLibrary
 {
     public static HeroTemplate ArcwoodRanger;
@@ -865,7 +814,7 @@ internal static class HeroLibrary
     static void SaveLoadLibrary()
     {
         //Start Library
-        foreach (HeroTemplate h in HeroList)
+        foreach (HeroTemplate h in HeroList.ToArray())
         {
             // HeroTemplate is a struct, so h is a copy. The hero is edited through the list index
             // and written back. This relies on iHeroID matching the list position, which
@@ -889,7 +838,7 @@ internal static class HeroLibrary
     /// </summary>
     static void UpdateHeroLibraryWithSaveData()
     {
-        foreach (HeroTemplate h in HeroList)
+        foreach (HeroTemplate h in HeroList.ToArray())
         {
             HeroTemplate Hero = HeroList[h.iHeroID];
             if(SaveData.SaveDataHeroUnlock.Count > h.iHeroID)
@@ -1029,7 +978,7 @@ internal static class HeroLibrary
     /// </summary>
     public static void ResetHeroes()
     {
-        foreach (HeroTemplate h in HeroList)
+        foreach (HeroTemplate h in HeroList.ToArray())
         {
             HeroTemplate Hero = HeroList[h.iHeroID];
             

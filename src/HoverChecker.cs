@@ -56,7 +56,7 @@ public class HoverChecker
 
         if (mHovering == true && bHovering == false)
         {
-            EventHandler.TriggerPlayMouseOverSound();
+            EventHandler.TriggerPlayMouseOverSound(null, 1f, 0.1f);
             bHovering = true;
         }
         else if (mHovering == false)
@@ -86,7 +86,7 @@ public class HoverChecker
 
         if (mHovering == true && bHoveringPause == false)
         {
-            EventHandler.TriggerPlayMouseOverSound();
+            EventHandler.TriggerPlayMouseOverSound(null, 1f, 0.1f);
             bHoveringPause = true;
         }
         else if (mHovering == false)

@@ -316,29 +316,29 @@ public class MonsterBuffManager
     private static void StunParticles(MonsterBuffAttributes TA)
     {
         if (TA.bSTUN == true)
-            EventHandler.TriggerPlayEffect("StunBasic");
+            EventHandler.TriggerPlayEffect("StunBasic", -1);
         else
-            EventHandler.TriggerStopEffect("StunBasic");
+            EventHandler.TriggerStopEffect("StunBasic", -1);
 
         if (TA.bSTUNFrozen == true)
-            EventHandler.TriggerPlayEffect("StunFrozen");
+            EventHandler.TriggerPlayEffect("StunFrozen", -1);
         else
-            EventHandler.TriggerStopEffect("StunFrozen");
+            EventHandler.TriggerStopEffect("StunFrozen", -1);
 
         if (TA.bSTUNEntangle == true)
-            EventHandler.TriggerPlayEffect("StunEntangle");
+            EventHandler.TriggerPlayEffect("StunEntangle", -1);
         else
-            EventHandler.TriggerStopEffect("StunEntangle");
+            EventHandler.TriggerStopEffect("StunEntangle", -1);
 
         if (TA.bSTUNCharm == true)
-            EventHandler.TriggerPlayEffect("StunCharm");
+            EventHandler.TriggerPlayEffect("StunCharm", -1);
         else
-            EventHandler.TriggerStopEffect("StunCharm");
+            EventHandler.TriggerStopEffect("StunCharm", -1);
 
         if (TA.bSTUNSleep == true)
-            EventHandler.TriggerPlayEffect("StunSleep");
+            EventHandler.TriggerPlayEffect("StunSleep", -1);
         else
-            EventHandler.TriggerStopEffect("StunSleep");
+            EventHandler.TriggerStopEffect("StunSleep", -1);
 
         if (TA.bSTUNHex == true)
         {

@@ -1923,7 +1923,7 @@ static class MonsterLibrary
 			return;
 		}
 		
-		foreach (MonsterTemplate Monster in MonsterList)
+		foreach (MonsterTemplate Monster in MonsterList.ToArray())
 		{
 			// The foreach variable is a read-only copy of a value type, so it is copied, changed
 			// and written back by index.
@@ -2085,7 +2085,7 @@ static class MonsterLibrary
 	/// </summary>
 	public static void LockAllMonsters()
 	{
-		foreach (MonsterTemplate Monster in MonsterList)
+		foreach (MonsterTemplate Monster in MonsterList.ToArray())
 		{
 			MonsterTemplate MonsterTemp = Monster;
 			MonsterTemp.bUnlocked = false;

@@ -221,7 +221,7 @@ public class MonsterManager
 
         EventHandler.TriggerMonsterHPChanged();
 
-        EventHandler.TriggerPlayEffect("Heal_Basic");
+        EventHandler.TriggerPlayEffect("Heal_Basic", -1);
         EventHandler.TriggerPlayEffect("Heal_Basic", -2);
     }
 
@@ -267,7 +267,7 @@ public class MonsterManager
 
         if (fAutoAttackTimer > fAutoAttackTimerTarget)
         {
-            EventHandler.TriggerMonsterAttack(ActiveMonster.MainAttack);
+            EventHandler.TriggerMonsterAttack(ActiveMonster.MainAttack, -1);
 
             fAutoAttackTimer = 0;
             fAutoAttackTimerTarget = UnityEngine.Random.Range((ActiveMonster.iAttackRate * 1.0f) - AutoAttackRange, (ActiveMonster.iAttackRate * 1.0f) + AutoAttackRange);
@@ -290,7 +290,7 @@ public class MonsterManager
             }
             else if (GameManager.AreWeIn("Battle") == true && ActiveMonster.bStunned == false)
             {
-                EventHandler.TriggerMonsterAttack(ActiveMonster.MainAttack);
+                EventHandler.TriggerMonsterAttack(ActiveMonster.MainAttack, -1);
             }
 
             // Turn buffs tick down even when the attack was skipped or the monster was stunned, so
