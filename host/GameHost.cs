@@ -15,6 +15,8 @@ public static class GameHost
 		Debug.Output = delegate(string s) { Out.WriteLine(s); };
 		Engine.SceneBuilder = Scenes.Build;
 		Engine.LoadFirstScene(sScene);
+		// The first scene's Start may load another at once (Boot loads MainMenu): let that one draw too.
+		Frame();
 		Frame();
 	}
 
@@ -26,6 +28,7 @@ public static class GameHost
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+	// click, clickat and key run one more frame after the input, so the last frame shows its result.
 	public static void Run(string sLine)
 	{
 		string[] words = sLine.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -43,9 +46,11 @@ public static class GameHost
 				if (button == null) Out.WriteLine("no button: " + sArg);
 				else Engine.Click(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
 				Frame();
+				Frame();
 				break;
 			case "clickat":
 				Engine.Click(Number(words[1]), Number(words[2]));
+				Frame();
 				Frame();
 				break;
 			case "hover":
@@ -54,6 +59,7 @@ public static class GameHost
 				break;
 			case "key":
 				Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), sArg));
+				Frame();
 				Frame();
 				break;
 			case "show":

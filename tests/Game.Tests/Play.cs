@@ -25,6 +25,21 @@ public class Play
 		return Log.ToString().Substring(iStart);
 	}
 
+	// Starts the game again, as its own program on the same saves, and returns what the commands printed.
+	public static string Restart(params string[] lines)
+	{
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "exec \"" + typeof(GameHost).Assembly.Location + "\"");
+		info.RedirectStandardInput = info.RedirectStandardOutput = true;
+		using (Process p = Process.Start(info))
+		{
+			p.StandardInput.Write(string.Join("\n", lines) + "\nquit\n");
+			p.StandardInput.Close();
+			string sOut = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return sOut;
+		}
+	}
+
 	static bool InChild { get { return Environment.GetEnvironmentVariable("GAME_TEST_CHILD") == "1"; } }
 
 	// In the test runner: runs the calling test again in a fresh process and reports its failure.
@@ -35,6 +50,7 @@ public class Play
 		string sDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "exec \"" + Assembly.GetExecutingAssembly().Location + "\" " + test.GetType().FullName + " " + sMethod);
 		info.RedirectStandardOutput = info.RedirectStandardError = true;
+		info.WorkingDirectory = Directory.CreateDirectory(sDir).FullName;
 		info.Environment["GAME_TEST_CHILD"] = "1";
 		info.Environment["GAME_DATA_PATH"] = sDir;
 		using (Process p = Process.Start(info))
