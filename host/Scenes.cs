@@ -20,6 +20,14 @@ public static partial class Scenes
 				for (int i = 0; i < 5; i++) mainMenu.HelpScreens.Add(Blank<Texture>("HelpScreen" + (i + 1)));
 				Add<AudioSource>(menu);
 				break;
+			case "Farmlands":
+			case "Ruins":
+			case "Castle":
+			case "Outlands":
+			case "Pass":
+			case "Forge":
+				Level(sName);
+				break;
 			case "WordChecker":
 				Add<WordChecker>(Obj("WordChecker", null));
 				break;

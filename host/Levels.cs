@@ -1,0 +1,212 @@
+using System;
+using UnityEngine;
+
+// The six level scenes: one object set, with the Exit's book title per level (scenes.md, Level scenes).
+public static partial class Scenes
+{
+	const string Blood = "Blood_Low Blood_Med Blood_High Slime_Low Slime_Med Slime_High Slime_Orange Slime_Teal Splinters Etherial FireBlood IceBlood StoneBlood";
+	const string HeroEffects = "Critical Blood_Low Blood_Med Blood_High Heal_Basic Level Potion_Basic Armor Damage FullLevel";
+	static bool bResources;
+
+	public static void Level(string sName)
+	{
+		RegisterResources();
+		Put<WorldManager>("WorldManager", null, 0, 0, 0);
+		Put<MusicController>("MusicController", null, 0, 0, 0);
+		Put<HeroCard>("HeroCard", null, 0, 0, 0);
+		Stages(Put<StageHolder>("StageHolder", null, 0, 0, 0));
+
+		GameObject camera = Obj("GameCamera", null, 0, 2, -20);
+		Add<Camera>(camera);
+		Add<CameraManager>(camera);
+
+		GameObject damageNumbers = Engine.Prefab(Obj("DamageNumbers", null));
+		Add<GUIText>(damageNumbers);
+		Add<DamageNumbers>(damageNumbers);
+
+		// The party stands left of x = 0, the monster and every platform stop at x = 6.
+		PartyPlatform party = Put<PartyPlatform>("PartyPlatform", null, -6, 0, 0);
+		party.DamageNumbersPrefab = damageNumbers;
+		string[] markers = { "HeroAMarker", "HeroBMarker", "HeroCMarker" };
+		for (int i = 0; i < 3; i++)
+		{
+			PartyMarkerPositioner marker = Put<PartyMarkerPositioner>(markers[i], party.gameObject, 0, 0, 0);
+			marker.iID = i;
+			marker.bRunningBob = true;
+			Effects(marker.gameObject, HeroEffects);
+		}
+		Obj("EffectSpawnPoint", party.gameObject, 1.5f, 1.5f, 0);
+		Effects(Obj("LSHeroMarker", null, -4, -53, 0), "Heal_Basic LastStandExplode");
+		Effects(Obj("LSMonsterMarker", null, 4, -53, 0), Blood + " Heal_Basic");
+		Effects(Obj("ScreenEffects", null, 0, 0, 0), "UltraParticle StrongParticle MaxLevel NewMonsterUnlocked AllMonstersUnlocked NewHeroUnlocked");
+
+		BoardManager board = Put<BoardManager>("BoardManager", null, 0, -1000, 0);
+		board.TilePrefab = Tile<BattleTileBehaviour>("BattleTile", "TileExplode TileExplodeRed TileExplodeGreen TileExplodeBlue");
+
+		MonsterPlatform monster = Platform<MonsterPlatform>("MonsterPlatform");
+		monster.DamageNumbersPrefab = damageNumbers;
+		Obj("AttackSpawn", monster.gameObject, -2, 2, 0);
+		Shown(Obj("Chicken", monster.gameObject)).enabled = false;
+		Effects(monster.gameObject, "Critical LeechLife DMG_Burn DMG_Poison DMG_Shock DMG_Cold DMG_Holy Miss " + Blood + " Heal_Basic StunBasic StunFrozen StunEntangle StunCharm StunSleep Hex ImpactFlare ImpactFlareBig");
+
+		ChestPlatform chest = Platform<ChestPlatform>("ChestPlatform", "ChestOpen");
+		chest.TilePrefab = Tile<ChestTileBehaviour>("ChestTile", "");
+		chest.lrenderprefab = Add<LineRenderer>(Engine.Prefab(Obj("Line", null)));
+		Shown(Obj("Prop_Chest", chest.gameObject));
+		Shown(Obj("Black", chest.gameObject));
+
+		TrapPlatform trap = Platform<TrapPlatform>("TrapPlatform", "Arrow");
+		trap.TilePrefab = Tile<TrapTileBehaviour>("TrapTile", "TileExplode");
+		Shown(Obj("Black", trap.gameObject));
+
+		Platform<FountainPlatform>("FountainPlatform");
+		Platform<NewHeroPlatform>("NewHeroPlatform");
+		Platform<HealerPlatform>("HealerPlatform", "Healer_Particle");
+		Platform<PotionShopPlatform>("PotionShopPlatform");
+		Platform<ShrinePlatform>("ShrinePlatform", "STR_Bonus AGI_Bonus INT_Bonus LUCK_Bonus");
+		Platform<BlacksmithPlatform>("BlacksmithPlatform");
+		Platform<ExitPlatform>("ExitPlatform", "BookActivate").BookName = "Book of the " + (sName == "Forge" ? "Depths" : sName);
+
+		// The last stand's tiles are centred on it, below the camera's last-stand height.
+		LastStandManager lastStand = Put<LastStandManager>("LastStandManager", null, 0, -56, 0);
+		lastStand.TilePrefab = Tile<LastStandTileBehaviour>("LastStandTile", "");
+		lastStand.DeadMonster = Shown(Engine.Prefab(Obj("DeadMonster", null))).gameObject;
+		lastStand.DamageNumbersPrefab = damageNumbers;
+		Shown(Obj("Black", lastStand.gameObject));
+		Shown(Obj("LightGrey", lastStand.gameObject));
+
+		Shown(Put<PreBattleGUI>("PreBattleGUI", null, 0, 0, 0).gameObject);
+		Put<PostBattleGUI>("PostBattleGUI", null, 0, 0, 0);
+		Put<FakeFrontEnd>("FakeFrontEnd", null, 0, 0, 0);
+		Put<FrameTicker>("FrameTicker", null, 0, 0, 0);
+		Put<GameOverScreen>("GameOverScreen", null, 0, 0, 0);
+		Put<PauseMenu>("PauseMenu", null, 0, 0, 0);
+		Put<TutorialControl>("TutorialControl", null, 0, 0, 0);
+		Put<ScreenFade>("ScreenFade", null, 0, 0, 0);
+		for (int i = 0; i < 3; i++) Bar(Put<HealthBar>("HealthBar" + i, null, 0, 0, 0)).ID = i;
+		Bar(Put<HealthBarEnemy>("HealthBarEnemy", null, 0, 0, 0));
+
+		// Scenery
+		Shown(Put<CameraFade>("CameraFade", null, 0, 0, -19).gameObject);
+		Put<TreeScroller>("Trees", null, 20, -2, 10);
+		Shown(Put<SimpleScroller>("Clouds", null, 0, 10, 30).gameObject).GetComponent<SimpleScroller>().fSpeed = 0.02f;
+		SimplePendulum sign = Put<SimplePendulum>("Sign", null, -14, 1, 2);
+		sign.fSpeed = 2;
+		sign.fAngle = 5;
+		Put<OrbitScript>("Firefly", null, 8, 3, 2);
+		SimpleAnimator torch = Shown(Put<SimpleAnimator>("Torch", null, -18, 1, 4).gameObject).GetComponent<SimpleAnimator>();
+		torch.iNumberOfFrames = torch.iXFrames = 4;
+		torch.fFrameRate = 0.1f;
+	}
+
+	static void Stages(StageHolder holder)
+	{
+		holder.StartPrefab = Shown(Engine.Prefab(Obj("Start", null))).gameObject;
+		GameObject[] specials = new GameObject[4], backgrounds = new GameObject[4], connectors = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			connectors[i] = Shown(Engine.Prefab(Obj("Connector0" + (i + 1), null))).gameObject;
+			specials[i] = Shown(Engine.Prefab(Obj("Special0" + (i + 1), null))).gameObject;
+			// The platform lands mid-tile; the board sits below it.
+			Obj("LandMark", specials[i], 16, 0, 0);
+			Obj("TileMarker", specials[i], 12, -14, -4);
+			backgrounds[i] = Shown(Engine.Prefab(Obj("Background0" + (i + 1), null))).gameObject;
+		}
+		holder.Connector01Prefab = connectors[0];
+		holder.Connector01Width = 20;
+		holder.Connector02Prefab = connectors[1];
+		holder.Connector02Width = 24;
+		holder.Connector03Prefab = connectors[2];
+		holder.Connector03Width = 16;
+		holder.Connector04Prefab = connectors[3];
+		holder.Connector04Width = 20;
+		holder.Special01Prefab = specials[0];
+		holder.Special02Prefab = specials[1];
+		holder.Special03Prefab = specials[2];
+		holder.Special04Prefab = specials[3];
+		holder.fSpecial01BGOffset = holder.fSpecial02BGOffset = holder.fSpecial03BGOffset = holder.fSpecial04BGOffset = 4;
+		holder.Background01 = backgrounds[0];
+		holder.Background02 = backgrounds[1];
+		holder.Background03 = backgrounds[2];
+		holder.Background04 = backgrounds[3];
+	}
+
+	// Prefabs the code loads by path. Ranged monster attacks fly left until they pass the hero and tell the monster they landed.
+	static void RegisterResources()
+	{
+		if (bResources) return;
+		bResources = true;
+		foreach (string s in "Spit SpitYellow SpitFire SpitMini SpitOrange Arrow ArrowIce ArrowGreen Curse RedCurse BlueCurse PurpleCurse FlameSpray".Split(' '))
+		{
+			GameObject go = Engine.Prefab(Obj(s, null));
+			Add<ParticleSystem>(go);
+			AttackEffectScript attack = Put<AttackEffectScript>(go);
+			attack.bEnemyAttack = attack.bProjectile = attack.bFreezeOnStopEmit = true;
+			attack.fVelocity = -20;
+			attack.fDestroyTime = 3;
+			Resources.Register("Attacks/Monster/" + s, go);
+		}
+	}
+
+	// An object with its script and an AudioSource, as every scripted object may play a sound.
+	static T Put<T>(string sName, GameObject parent, float x, float y, float z) where T : Component
+	{
+		return Put<T>(Obj(sName, parent, x, y, z));
+	}
+
+	static T Put<T>(GameObject go) where T : Component
+	{
+		Add<AudioSource>(go);
+		return Add<T>(go);
+	}
+
+	// A Renderer with a blank material (tiles and scrollers write its texture offset).
+	static Renderer Shown(GameObject go)
+	{
+		Renderer r = Add<Renderer>(go);
+		r.material = Blank<Material>(go.name);
+		return r;
+	}
+
+	static void Particles(GameObject parent, string sNames)
+	{
+		foreach (string s in sNames.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) Add<ParticleSystem>(Obj(s, parent));
+	}
+
+	// EffectPlayers are named by their effect; the parent's name picks the unit they play for.
+	static void Effects(GameObject parent, string sNames)
+	{
+		foreach (string s in sNames.Split(' '))
+		{
+			GameObject go = Obj(s, parent);
+			Add<ParticleSystem>(go);
+			Put<EffectPlayer>(go);
+		}
+	}
+
+	// A platform waits off-screen until the route moves it onto a stage.
+	static T Platform<T>(string sName, string sParticles = "") where T : Component
+	{
+		T platform = Put<T>(sName, null, 0, -1000, 0);
+		Shown(platform.gameObject);
+		Particles(platform.gameObject, sParticles);
+		return platform;
+	}
+
+	static GameObject Tile<T>(string sName, string sParticles) where T : Component
+	{
+		GameObject tile = Engine.Prefab(Obj(sName, null));
+		Add<BoxCollider>(tile);
+		Shown(tile);
+		Put<T>(tile);
+		Particles(tile, sParticles);
+		return tile;
+	}
+
+	static T Bar<T>(T bar) where T : Component
+	{
+		GameObject hp = Obj("HPBar", bar.gameObject);
+		Add<GUITexture>(hp).pixelInset = new Rect(0, 0, 64, 8);
+		return bar;
+	}
+}
