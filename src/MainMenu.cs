@@ -1568,7 +1568,7 @@ public class MainMenu : MonoBehaviour
     void StartGame(bool bContinue)
     {
         // The party, continue flag and difficulty are all set before the scene load starts.
-        PartyManager.SetStartingParty();
+        if (!bContinue) PartyManager.SetStartingParty();
         GameManager.SetContinueGame(bContinue);
         PartyManager.SetGameDifficulty(iDifficulty);
         Application.LoadLevel(sLevelToLoad);
