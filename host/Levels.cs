@@ -99,36 +99,33 @@ public static partial class Scenes
 		torch.fFrameRate = 0.1f;
 	}
 
+	// Four connectors, four special tiles and four backgrounds, set as the inspector would (by field name). The route stays flat: no rise.
 	static void Stages(StageHolder holder)
 	{
-		holder.StartPrefab = Shown(Engine.Prefab(Obj("Start", null))).gameObject;
-		GameObject[] specials = new GameObject[4], backgrounds = new GameObject[4], connectors = new GameObject[4];
-		for (int i = 0; i < 4; i++)
+		holder.StartPrefab = Stage("Start", 32);
+		for (int i = 1; i <= 4; i++)
 		{
-			connectors[i] = Shown(Engine.Prefab(Obj("Connector0" + (i + 1), null))).gameObject;
-			specials[i] = Shown(Engine.Prefab(Obj("Special0" + (i + 1), null))).gameObject;
+			int iWidth = 12 + 4 * i;
+			Set(holder, "Connector0" + i + "Prefab", Stage("Connector0" + i, iWidth));
+			Set(holder, "Connector0" + i + "Width", iWidth);
 			// The platform lands mid-tile; the board sits below it.
-			Obj("LandMark", specials[i], 16, 0, 0);
-			Obj("TileMarker", specials[i], 12, -14, -4);
-			backgrounds[i] = Shown(Engine.Prefab(Obj("Background0" + (i + 1), null))).gameObject;
+			GameObject special = Stage("Special0" + i, 32);
+			Obj("LandMark", special, 16, 0, 0);
+			Obj("TileMarker", special, 12, -14, -4);
+			Set(holder, "Special0" + i + "Prefab", special);
+			Set(holder, "fSpecial0" + i + "BGOffset", 4f);
+			Set(holder, "Background0" + i, Shown(Engine.Prefab(Obj("Background0" + i, null))).gameObject);
 		}
-		holder.Connector01Prefab = connectors[0];
-		holder.Connector01Width = 20;
-		holder.Connector02Prefab = connectors[1];
-		holder.Connector02Width = 24;
-		holder.Connector03Prefab = connectors[2];
-		holder.Connector03Width = 16;
-		holder.Connector04Prefab = connectors[3];
-		holder.Connector04Width = 20;
-		holder.Special01Prefab = specials[0];
-		holder.Special02Prefab = specials[1];
-		holder.Special03Prefab = specials[2];
-		holder.Special04Prefab = specials[3];
-		holder.fSpecial01BGOffset = holder.fSpecial02BGOffset = holder.fSpecial03BGOffset = holder.fSpecial04BGOffset = 4;
-		holder.Background01 = backgrounds[0];
-		holder.Background02 = backgrounds[1];
-		holder.Background03 = backgrounds[2];
-		holder.Background04 = backgrounds[3];
+	}
+
+	static void Set(object o, string sField, object value) { o.GetType().GetField(sField).SetValue(o, value); }
+
+	// A stage tile, pivot at its left edge, with ground under its whole width for the hero markers to stand on.
+	static GameObject Stage(string sName, float fWidth)
+	{
+		GameObject stage = Shown(Engine.Prefab(Obj(sName, null))).gameObject;
+		Add<BoxCollider>(Obj("Ground", stage, fWidth / 2, -0.5f, 0)).size = new Vector3(fWidth, 1, 10);
+		return stage;
 	}
 
 	// Prefabs the code loads by path. Ranged monster attacks fly left until they pass the hero and tell the monster they landed.

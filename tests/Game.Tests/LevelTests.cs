@@ -1,0 +1,209 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+// The level jobs, played through the level scenes. A platform is reached as the game joins a
+// resumed run: the saved route ahead starts with it.
+public class LevelTests
+{
+	// New Game, a level, the first heroes, Start: the level is loaded and shows its Start screen.
+	static Play NewRun(string sLevel, int iHeroes)
+	{
+		Play play = new Play();
+		play.Run("wait 0.1", "click New Game", "wait 0.1", "click " + sLevel, "wait 0.1");
+		for (int i = 0; i < iHeroes; i++) play.Run("clickat " + (80 + 80 * i) + " 160", "wait 0.1");
+		play.Run("click Start", "wait 0.1");
+		return play;
+	}
+
+	// Saves the run as the game does, with the route ahead, quits to the menu from the pause
+	// menu, resumes it and runs to the first stage, with no script failing. Returns what was shown there.
+	static string Resume(Play play, params string[] route)
+	{
+		ContinueSaveData.SetContinueSaveData(true);
+		ContinueSaveData.SetDungeonProgress(new List<string>(route));
+		string sShown = play.Run("key Escape", "wait 0.1", "click Quit", "wait 0.2", "click Resume Game", "wait 0.2", "click Start", "wait 4", "show");
+		Assert.DoesNotContain("Error:", play.Log.ToString());
+		return sShown;
+	}
+
+	static int HP() { return PartyManager.GetPartyMemberCurrentHP(0)[0]; }
+
+	static int Gold() { return PartyInventoryManager.GetPartyGold(); }
+
+	static bool HasBuff(string sName)
+	{
+		foreach (PartyBuffTemplate buff in PartyBuffManager.GetHeroBuffs(0)) if (buff.BuffName == sName || buff.BuffType == sName) return true;
+		return false;
+	}
+
+	[Fact]
+	public void ARunScrollsToItsFirstStageAndStops()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		Assert.Equal("Farmlands", Application.loadedLevelName);
+		string sShown = play.Run("click Start", "wait 4", "show");
+		Assert.Contains("SPAWNING A BATTLE", sShown);
+		Assert.Equal(GameManager.GS.PreBattle, GameManager.GameState);
+		Assert.Contains("Button \"Start the Fight\"", sShown);
+		Assert.DoesNotContain("Error:", play.Log.ToString());
+	}
+
+	[Fact]
+	public void PauseQuitsToTheMenuAndResumeBringsTheRunBack()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		string sShown = play.Run("click Start", "wait 0.3", "key Escape", "wait 0.1", "show");
+		Assert.Contains("Label \"Pause\"", sShown);
+		Assert.Equal(0, Time.timeScale);
+		play.Run("click Resume", "wait 0.1");
+		Assert.Equal(1, Time.timeScale);
+		PartyManager.DamageHero(200, 0, false);
+		PartyInventoryManager.GivePartyGold(77, false);
+		PartyBuffManager.GiveBuff(0, "BONUSAGI", "LOOT", 0, 3);
+		int iHP = HP();
+		Assert.True(iHP < PartyManager.GetPartyMemberCurrentHP(0)[1]);
+		sShown = Resume(play, "Shrine", "Connector", "Battle");
+		Assert.Contains("Label \"Ancient Shrine\"", sShown);
+		Assert.Equal(new List<int> { 0 }, PartyManager.GetPartyHeroIDs());
+		Assert.Equal(iHP, HP());
+		Assert.Equal(77, Gold());
+		Assert.True(HasBuff("BONUSAGI"));
+		Assert.Equal(new List<string> { "Shrine", "Connector", "Battle" }, ContinueSaveData.WorldMap);
+	}
+
+	[Fact]
+	public void TheHealerHealsAHeroForGold()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		PartyManager.DamageHero(300, 0, false);
+		PartyInventoryManager.GivePartyGold(500, false);
+		Assert.Contains("Medicine Man", Resume(play, "Healer"));
+		play.Run("click Please", "wait 0.2", "clickat 240 450", "wait 0.2");
+		Assert.Equal(PartyManager.GetPartyMemberCurrentHP(0)[1], HP());
+		Assert.True(Gold() < 500);
+	}
+
+	[Fact]
+	public void ThePotionShopSellsAPotionAHeroDrinks()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		PartyManager.DamageHero(300, 0, false);
+		PartyInventoryManager.GivePartyGold(500, false);
+		Resume(play, "PotionShop");
+		play.Run("click Enter the Store", "wait 0.2", "clickat 336 336", "wait 0.1", "click Buy", "wait 0.1");
+		Assert.True(Gold() < 500);
+		Assert.NotNull(PartyInventoryManager.GetPartyPotions()[0].PotionTexture);
+		int iHP = HP();
+		play.Run("clickat 80 380", "wait 0.1", "click Use", "wait 0.1", "clickat 240 520", "wait 0.1");
+		Assert.Null(PartyInventoryManager.GetPartyPotions()[0].PotionTexture);
+		Assert.True(HP() > iHP);
+	}
+
+	[Fact]
+	public void TheShrineGivesThePartyItsGodsBonus()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		Resume(play, "Shrine");
+		Assert.Contains("gift of Strength", play.Run("clickat 72 500", "wait 0.2", "show"));
+		Assert.True(HasBuff("BONUSSTR"));
+	}
+
+	[Fact]
+	public void TheFountainHealsAndSpendsSkillPoints()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		PartyManager.DamageHero(300, 0, false);
+		PartyManager.GiveXPToParty(2000, false);
+		Resume(play, "Fountain");
+		Assert.Equal(PartyManager.GetPartyMemberCurrentHP(0)[1], HP());
+		Assert.Contains("Upgrades Available", play.Run("click Great", "wait 0.2", "show"));
+		play.Run("clickat 240 520", "wait 0.2", "clickat 240 370", "wait 0.2");
+		Assert.Equal(1, PartyManager.GetPartyMemberData(0).iStrongAttackLevel);
+	}
+
+	[Fact]
+	public void TheBlacksmithSellsAnItemAHeroWears()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		PartyInventoryManager.GivePartyGold(2000, false);
+		Resume(play, "Blacksmith");
+		play.Run("click Browse his Stock", "wait 0.2", "clickat 144 350", "wait 0.1", "click Buy", "wait 0.1", "clickat 240 520", "wait 0.1");
+		Assert.True(Gold() < 2000);
+		Assert.True(HasBuff("LOOT"));
+	}
+
+	[Fact]
+	public void AChestTeachesItselfAndOpensWithItsWord()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		string sShown = Resume(play, "Chest");
+		Assert.Contains("You found a treasure chest!", sShown);
+		play.Run("click Next", "wait 0.1", "click Next", "wait 0.1", "click Next", "wait 0.1", "click Next", "wait 0.1");
+		Assert.True(SaveData.bChestTutComp);
+		play.Run("click Ready", "wait 0.2");
+		foreach (char c in Regex.Match(play.Log.ToString(), "The Chest Word is : (\\w+)").Groups[1].Value) play.Run("key " + char.ToUpper(c));
+		play.Run("key Return", "wait 3", "click Continue", "wait 3");
+		Assert.Equal(1, SaveData.SaveDataChestsOpened);
+		Assert.True(Gold() > 0);
+	}
+
+	[Fact]
+	public void ATrapTeachesItselfAndLeftoverTilesHurtTheParty()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		string sShown = Resume(play, "Trap");
+		Assert.Contains("You've stumbled onto a trap!", sShown);
+		play.Run("click Next", "wait 0.1", "click Next", "wait 0.1", "click Next", "wait 0.1", "click Next", "wait 0.1");
+		Assert.True(SaveData.bTrapTutComp);
+		int iHP = HP();
+		Assert.Contains("Bad News", play.Run("click Ready", "wait 0.2", "click Finished", "wait 3", "show"));
+		Assert.True(HP() < iHP);
+	}
+
+	[Fact]
+	public void ANewHeroJoinsTheParty()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		Assert.Contains("would like to join your party", Resume(play, "NewHero"));
+		play.Run("click Absolutely", "wait 0.2");
+		Assert.Equal(2, PartyManager.GetPartySize());
+	}
+
+	[Fact]
+	public void TheExitUnlocksAndLoadsTheNextLevel()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = NewRun("The Farmlands", 1);
+		Resume(play, "Exit");
+		Assert.Equal(2, SaveData.iSaveDataDungeonsUnlocked);
+		play.Run("wait 4", "click Continue", "wait 1.5", "click Done", "wait 0.2", "click Let's Go", "wait 0.5");
+		Assert.Equal("Ruins", Application.loadedLevelName);
+		Assert.Contains("Button \"Start\"", play.Run("show"));
+		Assert.DoesNotContain("Error:", play.Log.ToString());
+	}
+
+	[Fact]
+	public void TheForgeExitLevelsThePartyFully()
+	{
+		if (Play.Isolated(this)) return;
+		SaveData.SetDungeonUnlock(6);
+		Play play = NewRun("The Depths", 3);
+		Assert.Equal("Forge", Application.loadedLevelName);
+		Resume(play, "Exit");
+		Assert.Equal(3, PartyManager.GetPartySize());
+		foreach (HeroTemplate hero in PartyManager.GetPartyList()) Assert.Equal(9, hero.iLevel); // the top of the XP table
+		Assert.Equal(10, SaveData.iSaveDataDungeonsUnlocked);
+	}
+}
