@@ -52,6 +52,22 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ARangedMonsterKeepsAttacking()
+	{
+		if (Play.Isolated(this)) return;
+		SaveData.SetDungeonUnlock(6);
+		SaveData.SetGameOptions(1, 0, false, 1, 1, true); // Pro: the monster attacks on its own clock
+		Play play = NewRun("The Depths", 3);
+		Resume(play, "Battle");
+		play.Run("click Start the Fight", "wait 0.1");
+		MonsterTemplate monster = MonsterManager.GetCurrentMonster();
+		monster.MainAttack = "Arrow";
+		MonsterManager.GiveNewMonster(monster);
+		// Each arrow must land before the monster attacks again.
+		Assert.True(Regex.Matches(play.Run("wait 20"), "TOOK \\d+ DAMAGE|ATTACK MISSED").Count >= 2);
+	}
+
+	[Fact]
 	public void PauseQuitsToTheMenuAndResumeBringsTheRunBack()
 	{
 		if (Play.Isolated(this)) return;
@@ -186,7 +202,7 @@ public class LevelTests
 	{
 		if (Play.Isolated(this)) return;
 		Play play = NewRun("The Farmlands", 1);
-		Resume(play, "Exit");
+		Assert.Contains("Label \"Book of the Farmlands\"", Resume(play, "Exit"));
 		Assert.Equal(2, SaveData.iSaveDataDungeonsUnlocked);
 		play.Run("wait 4", "click Continue", "wait 1.5", "click Done", "wait 0.2", "click Let's Go", "wait 0.5");
 		Assert.Equal("Ruins", Application.loadedLevelName);
