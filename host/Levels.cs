@@ -11,10 +11,10 @@ public static partial class Scenes
 	public static void Level(string sName)
 	{
 		RegisterResources();
-		Put<WorldManager>("WorldManager", null, 0, 0, 0);
-		Put<MusicController>("MusicController", null, 0, 0, 0);
-		Put<HeroCard>("HeroCard", null, 0, 0, 0);
-		Stages(Put<StageHolder>("StageHolder", null, 0, 0, 0));
+		Put<WorldManager>(Obj("WorldManager", null));
+		Put<MusicController>(Obj("MusicController", null));
+		Add<HeroCard>(Obj("HeroCard", null));
+		Stages(Put<StageHolder>(Obj("StageHolder", null)));
 
 		GameObject camera = Obj("GameCamera", null, 0, 2, -20);
 		Add<Camera>(camera);
@@ -25,12 +25,12 @@ public static partial class Scenes
 		Add<DamageNumbers>(damageNumbers);
 
 		// The party stands left of x = 0, the monster and every platform stop at x = 6.
-		PartyPlatform party = Put<PartyPlatform>("PartyPlatform", null, -6, 0, 0);
+		PartyPlatform party = Put<PartyPlatform>(Obj("PartyPlatform", null, -6, 0, 0));
 		party.DamageNumbersPrefab = damageNumbers;
 		string[] markers = { "HeroAMarker", "HeroBMarker", "HeroCMarker" };
 		for (int i = 0; i < 3; i++)
 		{
-			PartyMarkerPositioner marker = Put<PartyMarkerPositioner>(markers[i], party.gameObject, 0, 0, 0);
+			PartyMarkerPositioner marker = Put<PartyMarkerPositioner>(Obj(markers[i], party.gameObject));
 			marker.iID = i;
 			marker.bRunningBob = true;
 			Effects(marker.gameObject, HeroEffects);
@@ -40,13 +40,13 @@ public static partial class Scenes
 		Effects(Obj("LSMonsterMarker", null, 4, -53, 0), Blood + " Heal_Basic");
 		Effects(Obj("ScreenEffects", null, 0, 0, 0), "UltraParticle StrongParticle MaxLevel NewMonsterUnlocked AllMonstersUnlocked NewHeroUnlocked");
 
-		BoardManager board = Put<BoardManager>("BoardManager", null, 0, -1000, 0);
+		BoardManager board = Put<BoardManager>(Obj("BoardManager", null, 0, -1000, 0));
 		board.TilePrefab = Tile<BattleTileBehaviour>("BattleTile", "TileExplode TileExplodeRed TileExplodeGreen TileExplodeBlue");
 
 		MonsterPlatform monster = Platform<MonsterPlatform>("MonsterPlatform");
 		monster.DamageNumbersPrefab = damageNumbers;
 		Obj("AttackSpawn", monster.gameObject, -2, 2, 0);
-		Shown(Obj("Chicken", monster.gameObject)).enabled = false;
+		Shown(Obj("Chicken", monster.gameObject)).renderer.enabled = false;
 		Effects(monster.gameObject, "Critical LeechLife DMG_Burn DMG_Poison DMG_Shock DMG_Cold DMG_Holy Miss " + Blood + " Heal_Basic StunBasic StunFrozen StunEntangle StunCharm StunSleep Hex ImpactFlare ImpactFlareBig");
 
 		ChestPlatform chest = Platform<ChestPlatform>("ChestPlatform", "ChestOpen");
@@ -68,33 +68,33 @@ public static partial class Scenes
 		Platform<ExitPlatform>("ExitPlatform", "BookActivate").BookName = "Book of the " + (sName == "Forge" ? "Depths" : sName);
 
 		// The last stand's tiles are centred on it, below the camera's last-stand height.
-		LastStandManager lastStand = Put<LastStandManager>("LastStandManager", null, 0, -56, 0);
+		LastStandManager lastStand = Put<LastStandManager>(Obj("LastStandManager", null, 0, -56, 0));
 		lastStand.TilePrefab = Tile<LastStandTileBehaviour>("LastStandTile", "");
-		lastStand.DeadMonster = Shown(Engine.Prefab(Obj("DeadMonster", null))).gameObject;
+		lastStand.DeadMonster = Shown(Engine.Prefab(Obj("DeadMonster", null)));
 		lastStand.DamageNumbersPrefab = damageNumbers;
 		Shown(Obj("Black", lastStand.gameObject));
 		Shown(Obj("LightGrey", lastStand.gameObject));
 
-		Shown(Put<PreBattleGUI>("PreBattleGUI", null, 0, 0, 0).gameObject);
-		Put<PostBattleGUI>("PostBattleGUI", null, 0, 0, 0);
-		Put<FakeFrontEnd>("FakeFrontEnd", null, 0, 0, 0);
-		Put<FrameTicker>("FrameTicker", null, 0, 0, 0);
-		Put<GameOverScreen>("GameOverScreen", null, 0, 0, 0);
-		Put<PauseMenu>("PauseMenu", null, 0, 0, 0);
-		Put<TutorialControl>("TutorialControl", null, 0, 0, 0);
-		Put<ScreenFade>("ScreenFade", null, 0, 0, 0);
-		for (int i = 0; i < 3; i++) Bar(Put<HealthBar>("HealthBar" + i, null, 0, 0, 0)).ID = i;
-		Bar(Put<HealthBarEnemy>("HealthBarEnemy", null, 0, 0, 0));
+		Put<PreBattleGUI>(Shown(Obj("PreBattleGUI", null)));
+		Put<PostBattleGUI>(Obj("PostBattleGUI", null));
+		Put<FakeFrontEnd>(Obj("FakeFrontEnd", null));
+		Put<FrameTicker>(Obj("FrameTicker", null));
+		Put<GameOverScreen>(Obj("GameOverScreen", null));
+		Put<PauseMenu>(Obj("PauseMenu", null));
+		Put<TutorialControl>(Obj("TutorialControl", null));
+		Put<ScreenFade>(Obj("ScreenFade", null));
+		for (int i = 0; i < 3; i++) Bar(Put<HealthBar>(Obj("HealthBar" + i, null))).ID = i;
+		Bar(Put<HealthBarEnemy>(Obj("HealthBarEnemy", null)));
 
 		// Scenery
-		Shown(Put<CameraFade>("CameraFade", null, 0, 0, -19).gameObject);
-		Put<TreeScroller>("Trees", null, 20, -2, 10);
-		Shown(Put<SimpleScroller>("Clouds", null, 0, 10, 30).gameObject).GetComponent<SimpleScroller>().fSpeed = 0.02f;
-		SimplePendulum sign = Put<SimplePendulum>("Sign", null, -14, 1, 2);
+		Put<CameraFade>(Shown(Obj("CameraFade", null, 0, 0, -19)));
+		Put<TreeScroller>(Obj("Trees", null, 20, -2, 10));
+		Put<SimpleScroller>(Shown(Obj("Clouds", null, 0, 10, 30))).fSpeed = 0.02f;
+		SimplePendulum sign = Put<SimplePendulum>(Obj("Sign", null, -14, 1, 2));
 		sign.fSpeed = 2;
 		sign.fAngle = 5;
-		Put<OrbitScript>("Firefly", null, 8, 3, 2);
-		SimpleAnimator torch = Shown(Put<SimpleAnimator>("Torch", null, -18, 1, 4).gameObject).GetComponent<SimpleAnimator>();
+		Put<OrbitScript>(Obj("Firefly", null, 8, 3, 2));
+		SimpleAnimator torch = Put<SimpleAnimator>(Shown(Obj("Torch", null, -18, 1, 4)));
 		torch.iNumberOfFrames = torch.iXFrames = 4;
 		torch.fFrameRate = 0.1f;
 	}
@@ -114,7 +114,7 @@ public static partial class Scenes
 			Obj("TileMarker", special, 12, -14, -4);
 			Set(holder, "Special0" + i + "Prefab", special);
 			Set(holder, "fSpecial0" + i + "BGOffset", 4f);
-			Set(holder, "Background0" + i, Shown(Engine.Prefab(Obj("Background0" + i, null))).gameObject);
+			Set(holder, "Background0" + i, Shown(Engine.Prefab(Obj("Background0" + i, null))));
 		}
 	}
 
@@ -123,7 +123,7 @@ public static partial class Scenes
 	// A stage tile, pivot at its left edge, with ground under its whole width for the hero markers to stand on.
 	static GameObject Stage(string sName, float fWidth)
 	{
-		GameObject stage = Shown(Engine.Prefab(Obj(sName, null))).gameObject;
+		GameObject stage = Shown(Engine.Prefab(Obj(sName, null)));
 		Add<BoxCollider>(Obj("Ground", stage, fWidth / 2, -0.5f, 0)).size = new Vector3(fWidth, 1, 10);
 		return stage;
 	}
@@ -145,24 +145,18 @@ public static partial class Scenes
 		}
 	}
 
-	// An object with its script and an AudioSource, as every scripted object may play a sound.
-	static T Put<T>(string sName, GameObject parent, float x, float y, float z) where T : Component
-	{
-		return Put<T>(Obj(sName, parent, x, y, z));
-	}
-
+	// Gives an object its script and an AudioSource, as every scripted object may play a sound.
 	static T Put<T>(GameObject go) where T : Component
 	{
 		Add<AudioSource>(go);
 		return Add<T>(go);
 	}
 
-	// A Renderer with a blank material (tiles and scrollers write its texture offset).
-	static Renderer Shown(GameObject go)
+	// Gives an object a Renderer with a blank material (tiles and scrollers write its texture offset).
+	static GameObject Shown(GameObject go)
 	{
-		Renderer r = Add<Renderer>(go);
-		r.material = Blank<Material>(go.name);
-		return r;
+		Add<Renderer>(go).material = Blank<Material>(go.name);
+		return go;
 	}
 
 	static void Particles(GameObject parent, string sNames)
@@ -184,17 +178,15 @@ public static partial class Scenes
 	// A platform waits off-screen until the route moves it onto a stage.
 	static T Platform<T>(string sName, string sParticles = "") where T : Component
 	{
-		T platform = Put<T>(sName, null, 0, -1000, 0);
-		Shown(platform.gameObject);
+		T platform = Put<T>(Shown(Obj(sName, null, 0, -1000, 0)));
 		Particles(platform.gameObject, sParticles);
 		return platform;
 	}
 
 	static GameObject Tile<T>(string sName, string sParticles) where T : Component
 	{
-		GameObject tile = Engine.Prefab(Obj(sName, null));
+		GameObject tile = Shown(Engine.Prefab(Obj(sName, null)));
 		Add<BoxCollider>(tile);
-		Shown(tile);
 		Put<T>(tile);
 		Particles(tile, sParticles);
 		return tile;
