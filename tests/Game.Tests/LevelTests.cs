@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -174,7 +176,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void ATrapTeachesItselfAndLeftoverTilesHurtTheParty()
+	public void ATrapTeachesItselfTakesWordsAndLeftoverTilesHurt()
 	{
 		if (Play.Isolated(this)) return;
 		Play play = NewRun("The Farmlands", 1);
@@ -183,8 +185,39 @@ public class LevelTests
 		play.Run("click Next", "wait 0.1", "click Next", "wait 0.1", "click Next", "wait 0.1", "click Next", "wait 0.1");
 		Assert.True(SaveData.bTrapTutComp);
 		int iHP = HP();
-		Assert.Contains("Bad News", play.Run("click Ready", "wait 0.2", "click Finished", "wait 3", "show"));
+		play.Run("click Ready", "wait 0.2");
+		Assert.True(SpellATrapWord(play));
+		Assert.Equal(1, SaveData.SaveDataWordsCreated);
+		Assert.Contains("Bad News", play.Run("click Finished", "wait 3", "show"));
 		Assert.True(HP() < iHP);
+	}
+
+	// Reads the trap's letters off its tiles' atlas offsets (as "objects" prints them), taps the
+	// tiles of a 3-letter word from the word lists and submits it. False when none is there.
+	static bool SpellATrapWord(Play play)
+	{
+		List<string> tiles = new List<string>(); // letter, then the tile's number
+		foreach (Match m in Regex.Matches(play.Run("objects"), @"(\d+) TrapTile\(Clone\) \([^)]*\) \S+ \(([\d.]+), ([\d.]+)\)"))
+			tiles.Add("abcdefghijklmnop&rstuvwxyz"[(3 - (int)Math.Round(double.Parse(m.Groups[3].Value) * 4)) * 8 + (int)Math.Round(double.Parse(m.Groups[2].Value) * 8)] + m.Groups[1].Value);
+		foreach (string sTile in tiles)
+		{
+			foreach (string sWord in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources/WordList/WordList_" + (sTile[0] == '&' ? "Q" : sTile.Substring(0, 1).ToUpper()) + "_3.txt")))
+			{
+				List<string> free = new List<string>(tiles), taps = new List<string>();
+				foreach (char c in sWord)
+				{
+					string sFound = free.Find(delegate(string t) { return t[0] == c; });
+					if (sFound == null) break;
+					free.Remove(sFound);
+					taps.Add("tap " + sFound.Substring(1));
+				}
+				if (taps.Count < 3) continue;
+				taps.Add("key Return");
+				play.Run(taps.ToArray());
+				return true;
+			}
+		}
+		return false;
 	}
 
 	[Fact]
