@@ -12,8 +12,8 @@ public class BoardTests
 	int iMonsterAttacks;
 	static Dictionary<string, HashSet<string>> words = new Dictionary<string, HashSet<string>>();
 
-	// New Game, Farmlands, the first hero, Start, Start, then on to the first battle; returns the lessons shown.
-	string ToBattle(bool bPro)
+	// New Game, the level, the first heroes, Start, Start, then on to the first battle; returns what was shown.
+	string ToBattle(bool bPro, string sLevel = "The Farmlands", int iHeroes = 1)
 	{
 		play = new Play();
 		play.Run("wait 0.1");
@@ -23,7 +23,9 @@ public class BoardTests
 			GUIControl label = Engine.LastControls.Find(c => c.sText == "Difficulty");
 			play.Run("clickat " + (Screen.width / 2 + 40) + " " + (label.rect.y + 52), "click Back", "wait 0.1");
 		}
-		play.Run("click New Game", "wait 0.1", "click The Farmlands", "wait 0.1", "clickat 80 168", "wait 0.1", "click Start", "wait 0.5", "click Start");
+		play.Run("click New Game", "wait 0.1", "click " + sLevel, "wait 0.1");
+		for (int i = 0; i < iHeroes; i++) play.Run("clickat " + (80 + 80 * i) + " 168", "wait 0.1");
+		play.Run("click Start", "wait 0.5", "click Start");
 		EventHandler.MonsterAttack += delegate(string s, int i) { iMonsterAttacks++; };
 		return NextBattle();
 	}
@@ -163,11 +165,9 @@ public class BoardTests
 		return sLessons + NextBattle();
 	}
 
-	// Pro: no words until the monster brings the hero down.
+	// Pro: no words until the monster brings a hero down.
 	void ToLastStand()
 	{
-		ToBattle(true);
-		ToRealMonster();
 		for (int i = 0; i < 120 && !GameManager.AreWeIn("LastStand"); i++) play.Run("wait 5");
 		play.Run("wait 2");
 		Lessons();
@@ -249,6 +249,8 @@ public class BoardTests
 	public void AnagramInTheLastStandHealsAndTheBattleGoesOn()
 	{
 		if (Play.Isolated(this)) return;
+		SaveData.SetDungeonUnlock(6);
+		ToBattle(true, "The Depths", 3);
 		ToLastStand();
 		string sLetters = Letters();
 		Tap(new Vector2(0, 0));
@@ -261,7 +263,7 @@ public class BoardTests
 		Assert.Contains("You found the anagram", Shown());
 		play.Run("click Continue");
 		for (int i = 0; i < 20 && !GameManager.AreWeIn("Battle"); i++) play.Run("wait 0.5");
-		Assert.True(PartyManager.GetPartyMemberData(0).iCurrentHP > 0);
+		Assert.Equal(3, PartyManager.GetPartySize());
 		Assert.Equal(sLetters, Letters());
 		Type(FindWord());
 		Assert.Contains("IS CASTING", play.Run("key Return", "wait 2"));
@@ -271,6 +273,8 @@ public class BoardTests
 	public void LostLastStandEndsTheGameAndRestartReplaysTheLevel()
 	{
 		if (Play.Isolated(this)) return;
+		ToBattle(true);
+		ToRealMonster();
 		ToLastStand();
 		play.Run("click I'm Ready", "wait 31");
 		Assert.Contains("No word found", Shown());
@@ -335,7 +339,8 @@ public class BoardTests
 	public void RefillDropsTheTilesAboveAndKeepsTheSkillTiles()
 	{
 		if (Play.Isolated(this)) return;
-		ToBattle(false);
+		SaveData.SetDungeonUnlock(6);
+		ToBattle(false, "The Depths", 3);
 		List<Vector2> path = FindWord();
 		BattleTileData[,] before = (BattleTileData[,])Tiles().Clone();
 		Type(path);
@@ -347,7 +352,7 @@ public class BoardTests
 			column.AddRange(used);
 			for (int y = 0; y < 5; y++) Assert.Same(column[y], Tiles()[x, y].Tile);
 		}
-		Assert.Equal(PartyManager.GetPartyMemberData(0).iMana, Count("PMASkill"));
+		for (int i = 0; i < 3; i++) Assert.Equal(PartyManager.GetPartyMemberData(i).iMana, Count("PM" + "ABC"[i] + "Skill"));
 	}
 
 	[Fact]
