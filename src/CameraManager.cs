@@ -88,8 +88,8 @@ public class CameraManager : MonoBehaviour {
 	}
 	
 	void CameraShake(float fIntensity, int iFrequency, float fDecay) {
-		// A shake started mid-shake takes the current jittered angles as home.
-		vHomeRotation = myTransform.eulerAngles;
+		// A shake started mid-shake keeps the home rotation from before the first shake.
+		if (fShakeIntensity <= 0) vHomeRotation = myTransform.eulerAngles;
 		fShakeDecay = fDecay;
 		fShakeIntensity = fIntensity;
 		iShakeFrequency = iFrequency;

@@ -335,8 +335,6 @@ public class ExitPlatform : MonoBehaviour {
 	
 			GUI.skin = ReReadButton;
 			GUI.color = Color.white;
-			// Return is bound to both Let's Go and Stay Here; since Let's Go is tested first, its
-			// result takes hold within the same event.
 			if (GUI.Button(new Rect(Screen.width / 2 - 56, Screen.height - 125, 112, 50), "Let's Go") || TestKeyPress(KeyCode.L) || TestKeyPress(KeyCode.G) || TestKeyPress(KeyCode.Return)) {
                 EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
 				// The run's buffs, health, continue flag and stats are reset before loading, so
@@ -374,7 +372,7 @@ public class ExitPlatform : MonoBehaviour {
 
 			GUI.skin = DoneButton;
 			GUI.color = Color.white;
-			if (GUI.Button(new Rect(Screen.width / 2 - 56, Screen.height - 45, 112, 32), "Stay Here") || TestKeyPress(KeyCode.S) || TestKeyPress(KeyCode.H) || TestKeyPress(KeyCode.Return)) {
+			if (GUI.Button(new Rect(Screen.width / 2 - 56, Screen.height - 45, 112, 32), "Stay Here") || TestKeyPress(KeyCode.S) || TestKeyPress(KeyCode.H)) {
                 EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
 				StopExitPlatform();
 			}

@@ -227,13 +227,13 @@ public class FountainPlatform : MonoBehaviour
 		
 		GUIState = GUIStates.Main;
 		
-		GetHeroesForUpgrade();
-		
-		foreach(HeroTemplate Hero in PartyList)
+		foreach(HeroTemplate Hero in PartyManager.GetPartyList())
 		{
 			// Every party member is healed on arrival, including those with no points to spend.
 			PartyManager.HealHero(100, Hero.iPartyID, true, true, false);
 		}//foreach
+		
+		GetHeroesForUpgrade();
 	}//StartActive
 	void GetHeroesForUpgrade()
 	{

@@ -137,6 +137,7 @@ public class GameOverScreen : MonoBehaviour
 		// party.
 		PartyManager.LoadStartingParty();
 		
+		GameManager.SetContinueGame(false);
 		Application.LoadLevel(Application.loadedLevelName);
 	}
 }

@@ -98,6 +98,7 @@ public class LastStandManager : MonoBehaviour
     public Texture HelpScreen;
     public Texture ControlsScreen;
     private int iKeyboardWatcherDelay;
+    int iSubmitFrame;
 
     public AudioClip SFXTileSelect;
     public AudioClip SFXTimer;
@@ -548,6 +549,7 @@ public class LastStandManager : MonoBehaviour
 
     void CheckWord(bool bOutOfTime)
     {
+        iSubmitFrame = Time.frameCount;
         // Fewer than three letters is never accepted. "QU" becomes "&" before the dictionary
         // lookup, so the word list is expected to store QU in that form. Letters from keyboard
         // input are lower-case, so this replace only matches upper-case tile letters.
@@ -946,7 +948,7 @@ public class LastStandManager : MonoBehaviour
 
         GUI.skin = ContinueButton;
         GUI.color = Color.white;
-        if (GUI.Button(new Rect((Screen.width / 2) - 56, Screen.height - 46, 112, 32), "Continue") || TestKeyPress(KeyCode.Return) || TestKeyPress(KeyCode.C))
+        if (GUI.Button(new Rect((Screen.width / 2) - 56, Screen.height - 46, 112, 32), "Continue") || (Time.frameCount > iSubmitFrame && TestKeyPress(KeyCode.Return)) || TestKeyPress(KeyCode.C))
         {
             LSState = LSStates.Attacking;
             // Starts the coroutine by name, so each CoroutineToExecute value must match an

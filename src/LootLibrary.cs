@@ -289,7 +289,7 @@ internal static class LootLibrary
 		LightningArmor.LootName = "Charged Ring";
 		LightningArmor.LootDescription = "Shocks attacking enemies for #A - Lowers their damage";
 		LightningArmor.LootStats = new int[]{12,16,18,22,24};
-		LightningArmor.LootCosts = new int[]{340,440, Screen.width, 560, 640};
+		LightningArmor.LootCosts = new int[]{340,440, 500, 560, 640};
 		LightningArmor.BuffName = "LIGHTNINGARMOR";
 		LightningArmor.ParticleToPlay = "Armor";
 		LightningArmor.LootTexture = Resources.Load("Loot/Blacksmith_LightningArmor", typeof(Texture)) as Texture;//load texture
@@ -415,11 +415,11 @@ internal static class LootLibrary
 			// The price is taken from the same grade index as the stat. For example, a grade 2
 			// Short Sword costs 200.
 			lootToAdd.iLootCost = lootToAdd.LootCosts[lootToAdd.LootQuality];
-			if(lootToAdd.bMagic && lootToAdd.LootQuality > 6){
+			if(lootToAdd.bMagic && lootToAdd.LootQuality > 2){
 				lootToAdd.LootColor = GreatMagicWeaponColor; //(218,128,255) //PURPLE!
 			}else if(lootToAdd.bMagic){
 				lootToAdd.LootColor = BadMagicWeaponColor; //(85,217,255) //Blue!
-			}else if(lootToAdd.LootQuality > 6){
+			}else if(lootToAdd.LootQuality > 2){
 				lootToAdd.LootColor = GoodNormalWeaponColor; //(250,255,164)
 			}else{
 				lootToAdd.LootColor = Color.white;

@@ -771,7 +771,7 @@ public class MainMenu : MonoBehaviour
             Rect MonsterRect = new Rect((Screen.width / 2 - (1.5f * iMonsterSpacing)) + ((i % 4) * iMonsterSpacing) - 64f, 190 + Mathf.Ceil((i % 12) / 4) * 120f, 128f, 128f);
             GUI.color = Color.white;
             GUI.skin = BestiaryButton;
-            GUI.SetNextControlName("Mon" + i);
+            GUI.SetNextControlName("Mon" + (i % 12));
             if (MonsterList[i].bUnlocked == false)
             {
                 // A locked monster still gets a named button, so keyboard focus can land on it,
@@ -830,10 +830,8 @@ public class MainMenu : MonoBehaviour
         int iStatsOffset = (Screen.height / 2) - 130;
         GUI.skin = StatsLarge;
         GUI.color = GreyColorLight;
-        // TimeSpan.Hours holds only 0 to 23, so whole days of play time are not part of this
-        // string.
         TimeSpan time = TimeSpan.FromSeconds(iPlayTime);
-        string hhmmss = string.Format("{0}:{1:D2}:{2:D2}", time.Hours, time.Minutes, time.Seconds);
+        string hhmmss = string.Format("{0}:{1:D2}:{2:D2}", (int)time.TotalHours, time.Minutes, time.Seconds);
         GUI.Label(new Rect(0, iStatsOffset - 50, Screen.width, 2), "Play Time : " + hhmmss);
         GUI.skin = StatsSmall;
         GUI.Label(new Rect(Screen.width / 2 - 100, iStatsOffset + 20, 200, 2), "Heroes Unlocked : " + iHeroesUnlocked + "/" + HeroList.Count);
@@ -843,7 +841,7 @@ public class MainMenu : MonoBehaviour
         GUI.Label(new Rect(Screen.width / 2 - 100, iStatsOffset + 120, 200, 2), "Monsters Killed : " + iMonstersKilled);
         GUI.Label(new Rect(Screen.width / 2 - 100, iStatsOffset + 140, 200, 2), "Heroes Lost : " + iHeroesLost);
         GUI.Label(new Rect(Screen.width / 2 - 100, iStatsOffset + 160, 200, 2), "Basic Attacks : " + iBasicCast);
-        GUI.Label(new Rect(Screen.width / 2 - 100, iStatsOffset + 180, 200, 2), "Stong Attacks : " + iStrongCast);
+        GUI.Label(new Rect(Screen.width / 2 - 100, iStatsOffset + 180, 200, 2), "Strong Attacks : " + iStrongCast);
         GUI.Label(new Rect(Screen.width / 2 - 100, iStatsOffset + 200, 200, 2), "Ultra Attacks : " + iUltraCast);
         GUI.Label(new Rect(Screen.width / 2 - 100, iStatsOffset + 240, 200, 2), "Chests Opened : " + iChestsOpened);
         GUI.Label(new Rect(Screen.width / 2 - 100, iStatsOffset + 260, 200, 2), "Potions Consumed : " + iPotionsChugged);
@@ -1568,7 +1566,7 @@ public class MainMenu : MonoBehaviour
     void StartGame(bool bContinue)
     {
         // The party, continue flag and difficulty are all set before the scene load starts.
-        PartyManager.SetStartingParty();
+        if (!bContinue) PartyManager.SetStartingParty();
         GameManager.SetContinueGame(bContinue);
         PartyManager.SetGameDifficulty(iDifficulty);
         Application.LoadLevel(sLevelToLoad);

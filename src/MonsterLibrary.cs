@@ -191,8 +191,6 @@ static class MonsterLibrary
 		GreenSlime.MainAttack = "Spit";
 		GreenSlime.iBaseDamage = 40;
 		GreenSlime.iBaseAttackRate = 5;
-		// CalculateSecondaryStats replaces iArmor with iBaseArmor plus iBonusArmor, so the
-		// per-monster iArmor values set in this catalogue do not survive stat calculation.
 		GreenSlime.iArmor = 20;
 		GreenSlime.fXOffset = -0.01f;
 		GreenSlime.fBonusHeight = -0.02f;
@@ -2153,10 +2151,11 @@ static class MonsterLibrary
 		}
 
 		// A gold reward of 0 marks an unscaled template. Once scaled, later calls keep the level,
-		// HP, damage and rewards, and only refresh armor, accuracy, attack rate and optionally HP.
-		// Scaling again means resetting iGoldReward to 0 first.
+		// HP and rewards; damage, armor, accuracy and attack rate are refreshed on every call, and
+		// HP optionally. Scaling again means resetting iGoldReward to 0 first.
 		if (Monster.iGoldReward == 0)
 		{
+			Monster.iBaseArmor = Monster.iArmor;
 			// Int Random.Range(-2, 2) yields -2 to 1. Example in Ruins (tier 2), solo, party level
 			// 10 with a roll of 0: 5.5 + 2 = 7.5, stored as 7. Max keeps the level at 1 or more
 			// here.
@@ -2194,16 +2193,16 @@ static class MonsterLibrary
 
 			// HP has to be set first, because CalculateGold and CalculateXP derive from iMaxHP.
 			Monster.iMaxHP = CalculateHP(Monster);
-			Monster.iDamage = CalculateDamage(Monster);
 			Monster.iXPReward = CalculateXP(Monster);
 			Monster.iGoldReward = CalculateGold(Monster);
+		}
 
-			// Damage is halved after the rewards are computed, so difficulty 0 leaves XP and gold
-			// unchanged. Example: 14 becomes 7.
-			if(SaveData.iDifficultySetting == 0)
-			{
-				Monster.iDamage = (int)(Monster.iDamage * 0.5f);
-			}
+		Monster.iDamage = CalculateDamage(Monster);
+		// Damage is halved after the rewards are computed, so difficulty 0 leaves XP and gold
+		// unchanged. Example: 14 becomes 7.
+		if(SaveData.iDifficultySetting == 0)
+		{
+			Monster.iDamage = (int)(Monster.iDamage * 0.5f);
 		}
 
 		Monster.iArmor = Mathf.Clamp((Monster.iBaseArmor + Monster.iBonusArmor),0,100);

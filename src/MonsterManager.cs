@@ -226,8 +226,8 @@ public class MonsterManager
     }
 
     /// <summary>
-    /// Also called outside DamageMonster; HP below 1 counts as dead. It does not guard against
-    /// running twice.
+    /// Also called outside DamageMonster; HP below 1 counts as dead. A last stand kill runs it
+    /// twice (in LastStand, then on entering Battle); the kill is counted on that second run.
     /// </summary>
     public static void CheckForDeath()
     {
@@ -237,8 +237,7 @@ public class MonsterManager
             PartyBuffManager.ClearDebuffsFromMonsterAura();
 
             MonsterLibrary.UnlockMonster(ActiveMonster.iMonsterID);
-            SaveData.MonsterKilled();
-            MiscValues.MonsterKilled();
+            if (!GameManager.AreWeIn("LastStand")) { SaveData.MonsterKilled(); MiscValues.MonsterKilled(); }
 
             if (GameManager.AreWeIn("LastStand") == true)
             {

@@ -701,9 +701,9 @@ public class PartyPlatform : MonoBehaviour {
 		Instantiate((GameObject)Resources.Load("Attacks/Hero/Swordmaster/TripleStrike", typeof(GameObject)), MonsterPlatformTransform.position, Quaternion.identity);	
 		Vector3 vHeroHomePosition = HeroTransforms[Hero.iPartyID].localPosition;
 		HeroTransforms[Hero.iPartyID].position = MonsterPlatformTransform.position - Vector3.right*2f;
-		// Four hits at half iDamage each. The buff is re-given on every hit, and the turn-based
+		// Three hits at half iDamage each. The buff is re-given on every hit, and the turn-based
 		// branch uses MainA where the real-time branch uses StrongA.
-		for(int i = 0; i < 4; i++) {
+		for(int i = 0; i < 3; i++) {
 			if(MiscValues.IsZenTurnBased()) {
 				PartyBuffManager.GiveBuff(Hero.iPartyID, "BONUSDMG", "TURNBASED", 3, Hero.MainA[Hero.iMainAttackLevel]);
 			}
@@ -979,10 +979,10 @@ public class PartyPlatform : MonoBehaviour {
 	private void ARally(HeroTemplate Hero) {
 		Instantiate((GameObject)Resources.Load("Attacks/Hero/FieldCaptain/Rally", typeof(GameObject)), HeroTransforms[Hero.iPartyID].position, Quaternion.identity);
 		if(MiscValues.IsZenTurnBased()) {
-			PartyBuffManager.GiveBuff(-1, "BONUSHP", "TURNBASED", 2, Hero.StrongA[Hero.iStrongAttackLevel]);
+			PartyBuffManager.GiveBuff(-1, "BONUSHP", "TURNBASED", 2, Hero.UltraA[Hero.iUltraAttackLevel]);
 		}
 		else {
-			PartyBuffManager.GiveBuff(-1, "BONUSHP", "ACTIVE", 15, Hero.StrongA[Hero.iStrongAttackLevel]);
+			PartyBuffManager.GiveBuff(-1, "BONUSHP", "ACTIVE", 15, Hero.UltraA[Hero.iUltraAttackLevel]);
 		}
 		for(int i = 0; i < 3; i++) {
 			if(HeroObjects[i] != null) {

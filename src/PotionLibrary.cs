@@ -92,7 +92,7 @@ internal static class PotionLibrary
         ManaPotion.PotionDescription = "#A Bonus Mana";
         ManaPotion.PotionStats = new int[] { 5, 10, 15, 20, 25 };
         ManaPotion.PotionCosts = new int[] { 30, 60, 90, 120, 150 };
-        ManaPotion.BuffName = "BONUSINTEL";
+        ManaPotion.BuffName = "BONUSINT";
         ManaPotion.PotionColor = new Color(151, 226, 242, 200) / 150;
         PotionList.Add(ManaPotion);
 
@@ -224,7 +224,7 @@ internal static class PotionLibrary
             }
 
             // Set each with a random size and a corresponding duration.
-            float SizeRandom = Random.Range(0, 4);
+            float SizeRandom = Random.Range(0f, 4f);
             if (SizeRandom > 3)
             {
                 TempPotion.PotionSize = 3;

@@ -409,7 +409,7 @@ public class PreBattleGUI : MonoBehaviour
             DismissPreBattle();
             EventHandler.TriggerPlayMouseDownSound(null, 1.0f, 0.1f);
         }
-        HoverRectangles.Add(new Rect(Screen.width / 2 - 128, Screen.height / 2 + 120, 256, 48));
+        HoverRectangles.Add(new Rect(Screen.width / 2 - 128, Screen.height / 2 + 100, 256, 48));
 
 
         GUI.skin = PotionButton;

@@ -775,6 +775,7 @@ public class TrapPlatform : MonoBehaviour
 
 	void StartPostTrapGUI()
 	{
+		if (GUIState == GUIStates.Finished) return;
 		GUIState = GUIStates.Finished;
 		// Clears the word before tiles are counted, so marked but unsubmitted tiles count as
 		// remaining.

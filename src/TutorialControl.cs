@@ -610,8 +610,6 @@ public class TutorialControl : MonoBehaviour
             // from a key.
             EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
         }
-        // This hover rectangle is 5 px lower than the button, whose top is at BGR.y + BGR.height -
-        // 40, so the hover sound area is offset from the button by that amount.
-        HoverRectangles.Add(new Rect(Screen.width / 2 - 64, BGR.y + BGR.height - 35, 128, 32));
+        HoverRectangles.Add(new Rect(Screen.width / 2 - 64, BGR.y + BGR.height - 40, 128, 32));
     }
 }
