@@ -88,4 +88,35 @@ public class SlipTests
 		}
 		Assert.True(iRings > 0 && iTopGrades > 0);
 	}
+
+	[Fact]
+	public void LastStandKillCountsOnce() // M11
+	{
+		if (Play.Isolated(this)) return;
+		new Play();
+		PartyManager.AddHeroToParty(0);
+		MonsterManager.GiveNewMonster(MonsterLibrary.CalculateSecondaryStats(MonsterLibrary.GetMonster("Ruins"), true));
+		GameManager.StartLastStand();
+		MonsterManager.DamageMonster(99999, false, false, true);
+		// The last stand's end returns to battle, which checks the dead monster again.
+		GameManager.StartBattle();
+		Assert.Equal(1, SaveData.SaveDataMonstersKilled);
+		Assert.Equal(1, MiscValues.GetMonstersKilled());
+	}
+
+	[Fact]
+	public void CameraShakeEndsAtItsHomeRotation() // M21
+	{
+		if (Play.Isolated(this)) return;
+		Play play = new Play();
+		GameObject camera = new GameObject("GameCamera");
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraManager>();
+		play.Run("wait 0.05");
+		EventHandler.TriggerCameraShake(2f, 2, 0.2f);
+		play.Run("wait 0.1");
+		EventHandler.TriggerCameraShake(2f, 2, 0.2f);
+		play.Run("wait 1");
+		Assert.Equal(new Vector3(0, 0, 0), camera.transform.eulerAngles);
+	}
 }
