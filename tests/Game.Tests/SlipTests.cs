@@ -10,7 +10,7 @@ public class SlipTests
 	{
 		if (Play.Isolated(this)) return;
 		Play play = new Play();
-		play.Run("show", "click Monster Library");
+		play.Run("click Monster Library");
 		// Column 1 of page 1, then four steps right wrap to column 1 of page 2.
 		string sShown = play.Run("key RightArrow", "key RightArrow", "key RightArrow", "key RightArrow", "key RightArrow", "show");
 		Assert.Contains("Label \"Page 2 of", sShown);
@@ -23,7 +23,7 @@ public class SlipTests
 		if (Play.Isolated(this)) return;
 		SaveData.AddPlayTime(25 * 3600 + 61);
 		Play play = new Play();
-		Assert.Contains("Label \"Play Time : 25:01:01\"", play.Run("show", "click Statistics", "show"));
+		Assert.Contains("Label \"Play Time : 25:01:01\"", play.Run("click Statistics", "show"));
 	}
 
 	[Fact]
