@@ -1,10 +1,173 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 // The plain slips mended from slips.md (MEND): each test fails on the first commit's line.
 public class SlipTests
 {
+	// A saved run in the Ruins, tutorials done, at Pro difficulty (the monster attacks on its own
+	// clock), with the route ahead and the party at iHP. Returns at the main menu.
+	static Play Saved(string sRoute, int iHP, params int[] heroes)
+	{
+		SaveData.Profile save = SaveData.Data;
+		save.iBattleTutorialProgress = 9;
+		save.iDifficultySetting = 1;
+		save.bChestTutComp = save.bControlsTutComp = save.bDeathTutComp = save.bLastStandTutComp = save.bTrapTutComp = true;
+		SaveLoad.Save();
+		ContinueSaveData.Snapshot run = ContinueSaveData.Data;
+		run.World = "Ruins";
+		run.WorldMap = new List<string>(sRoute.Split(' '));
+		run.HeroIDs = new List<int>(heroes);
+		run.StartingParty = new List<int>(heroes);
+		foreach (int i in heroes) run.PartyHPs.Add(iHP);
+		run.bValidGame = true;
+		ContinueSaveLoad.Save();
+		UnityEngine.Random.seed = 1;
+		return new Play();
+	}
+
+	static readonly string[] Resume = { "click Resume Game", "click Start", "wait 8" };
+
+	// The words of the game's lists that can be spelt from these letters.
+	static List<string> Words(string sLetters)
+	{
+		List<string> words = new List<string>();
+		for (char c = 'A'; c <= 'Z'; c++)
+			for (int n = 3; n <= 7; n++)
+				foreach (string w in ((TextAsset)Resources.Load("WordList/WordList_" + c + "_" + n, typeof(TextAsset))).text.Split('\n'))
+					if (w.Length == n && Without(sLetters, w) != null) words.Add(w);
+		return words;
+	}
+
+	static string Without(string s, string sWord)
+	{
+		foreach (char c in sWord)
+		{
+			int i = s.IndexOf(c);
+			if (i < 0) return null;
+			s = s.Remove(i, 1);
+		}
+		return s;
+	}
+
+	// Words that together use every letter once.
+	static List<string> Cover(string sLetters, List<string> words)
+	{
+		if (sLetters.Length == 0) return new List<string>();
+		foreach (string w in words)
+		{
+			string sRest = Without(sLetters, w);
+			if (w.IndexOf(sLetters[0]) < 0 || sRest == null) continue;
+			List<string> cover = Cover(sRest, words);
+			if (cover != null) { cover.Add(w); return cover; }
+		}
+		return null;
+	}
+
+	static void Type(Play play, string sWord)
+	{
+		foreach (char c in sWord) play.Run("key " + char.ToUpper(c));
+	}
+
+	[Fact]
+	public void RestartAfterAResumedRunStartsAFreshRouteWithTheStartingParty() // M1, M2
+	{
+		if (Play.Isolated(this)) return;
+		Play play = Saved("Battle Exit", 1, 0);
+		ContinueSaveData.Data.StartingParty.Add(1); // the run started with a second hero
+		Assert.Contains("SPAWNING AN EXIT", play.Run(Resume));
+		// The monster kills the hero, the last stand runs out of time: game over.
+		play.Run("click Start the Fight", "wait 20", "click I'm Ready", "wait 35", "click Continue", "wait 3");
+		string sShown = play.Run("click Restart", "click Start", "wait 8");
+		Assert.Contains("SPAWNING A BATTLE", sShown);
+		Assert.DoesNotContain("SPAWNING AN EXIT", sShown);
+		Assert.Equal(new List<int> { 0, 1 }, PartyManager.GetPartyHeroIDs());
+	}
+
+	[Fact]
+	public void BattlePotionAndAbilitiesDoWhatTheirTextsSay() // M8, M9, M10
+	{
+		if (Play.Isolated(this)) return;
+		Play play = Saved("Battle Exit", 400, 2, 8);
+		ContinueSaveData.Data.PartyPotions[0] = PotionLibrary.GetSerPotionTemp(PotionLibrary.ManaPotion);
+		HeroLibrary.LevelUpAbility("STRONG", HeroLibrary.GetHero(2)); // Triple Strike
+		HeroLibrary.LevelUpAbility("ULTRA", HeroLibrary.GetHero(8)); // Rally
+		play.Run(Resume);
+		int iIntel = PartyManager.GetPartyMemberData(0).iManaPoints;
+		play.Run("click Use Potions", "clickat 176 410", "click Use", "clickat 192 530");
+		Assert.Equal(iIntel + PotionLibrary.ManaPotion.PotionStats[0], PartyManager.GetPartyMemberData(0).iManaPoints);
+		play.Run("click Ready", "click Start the Fight");
+		int iStart = play.Log.ToString().Length;
+		PartyManager.PartyAttack(new List<int> { 2, 3, 0 }); // as the board does for a strong and an ultra word
+		play.Run("wait 2");
+		Assert.Equal(3, Regex.Matches(play.Log.ToString().Substring(iStart), "Monster took").Count);
+		HeroTemplate captain = PartyManager.GetPartyMemberData(1);
+		Assert.Equal(captain.UltraA[captain.iUltraAttackLevel], captain.iBonusHP);
+	}
+
+	[Fact]
+	public void LastStandResultsWaitForAKeyAndTheKillCountsOnce() // M18, M11
+	{
+		if (Play.Isolated(this)) return;
+		Play play = Saved("Battle Exit", 1, 0);
+		string sLog = play.Run(Resume) + play.Run("click Start the Fight", "wait 20", "click I'm Ready");
+		string sAnagram = Regex.Match(sLog, @"LastStand Word is : (\w+)@").Groups[1].Value.ToLower();
+		MonsterTemplate monster = MonsterManager.GetCurrentMonster();
+		monster.iCurrentHP = 1;
+		MonsterManager.GiveNewMonster(monster);
+		Type(play, Words(sAnagram).Find(delegate(string w) { return w.Length == 3; }));
+		Assert.Contains("Button \"Continue\"", play.Run("key Return", "show"));
+		play.Run("click Continue", "wait 3");
+		Assert.Equal(1, SaveData.SaveDataMonstersKilled);
+	}
+
+	[Fact]
+	public void TheFountainCardShowsTheHealedHP() // M17
+	{
+		if (Play.Isolated(this)) return;
+		Play play = Saved("Fountain Exit", 100, 0);
+		HeroLibrary.AddXPToHero(HeroLibrary.GetHero(0), 1000);
+		play.Run(Resume);
+		string sShown = play.Run("click Great", "clickat 240 530", "show");
+		Assert.Contains("Label \"" + PartyManager.GetPartyMemberData(0).iMaxHP + "\"", sShown);
+	}
+
+	[Fact]
+	public void APerfectTrapPaysItsGoldOnce() // M20
+	{
+		if (Play.Isolated(this)) return;
+		Play play = Saved("Trap Exit", 400, 0);
+		play.Run(Resume);
+		play.Run("click Ready");
+		// Each tile's letter is its place on the 8-wide letter sheet: "a" at (0, 0.75).
+		string sLetters = "";
+		foreach (Match m in Regex.Matches(play.Run("objects"), @"TrapTile.*\(([\d.]+), ([\d.]+)\)"))
+			sLetters += (char)('a' + (int)System.Math.Round(float.Parse(m.Groups[1].Value) * 8) + 8 * (int)System.Math.Round((0.75f - float.Parse(m.Groups[2].Value)) * 4));
+		List<string> cover = Cover(sLetters, Words(sLetters));
+		Assert.NotNull(cover);
+		for (int i = 0; i < cover.Count; i++)
+		{
+			Type(play, cover[i]);
+			play.Run(i < cover.Count - 1 ? "key Return" : "key Tab"); // Tab submits the last word and ends the trap
+		}
+		Assert.Contains("Label \"Perfect\"", play.Run("wait 3", "show"));
+		Assert.Equal(200, PartyInventoryManager.GetPartyGold());
+	}
+
+	[Fact]
+	public void ReturnAtTheExitOnlyGoesOn() // M19
+	{
+		if (Play.Isolated(this)) return;
+		Play play = Saved("Exit", 400, 0);
+		play.Run(Resume);
+		play.Run("key Return", "wait 3"); // past the book's story page
+		Assert.Contains("Button \"Stay Here\"", play.Run("show"));
+		// Stay Here would start the run going again in the world being left.
+		Assert.DoesNotContain("GAME MANAGER : RUNNING", play.Run("key Return"));
+		Assert.Equal("Castle", Application.loadedLevelName);
+	}
+
 	[Fact]
 	public void MonsterLibraryHighlightsOnPageTwo() // M3
 	{
@@ -90,33 +253,18 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void LastStandKillCountsOnce() // M11
-	{
-		if (Play.Isolated(this)) return;
-		new Play();
-		PartyManager.AddHeroToParty(0);
-		MonsterManager.GiveNewMonster(MonsterLibrary.CalculateSecondaryStats(MonsterLibrary.GetMonster("Ruins"), true));
-		GameManager.StartLastStand();
-		MonsterManager.DamageMonster(99999, false, false, true);
-		// The last stand's end returns to battle, which checks the dead monster again.
-		GameManager.StartBattle();
-		Assert.Equal(1, SaveData.SaveDataMonstersKilled);
-		Assert.Equal(1, MiscValues.GetMonstersKilled());
-	}
-
-	[Fact]
 	public void CameraShakeEndsAtItsHomeRotation() // M21
 	{
 		if (Play.Isolated(this)) return;
-		Play play = new Play();
-		GameObject camera = new GameObject("GameCamera");
-		camera.AddComponent<Camera>();
-		camera.AddComponent<CameraManager>();
-		play.Run("wait 0.05");
+		Play play = Saved("Battle Exit", 400, 0);
+		play.Run(Resume);
+		Transform camera = GameObject.Find("GameCamera").transform;
+		Vector3 home = camera.eulerAngles;
+		// A second shake lands while the first still jitters the camera.
 		EventHandler.TriggerCameraShake(2f, 2, 0.2f);
 		play.Run("wait 0.1");
 		EventHandler.TriggerCameraShake(2f, 2, 0.2f);
 		play.Run("wait 1");
-		Assert.Equal(new Vector3(0, 0, 0), camera.transform.eulerAngles);
+		Assert.Equal(home, camera.eulerAngles);
 	}
 }
