@@ -71,7 +71,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float pitch = 1;
 		public float volume = 1;
-		public bool isPlaying;
+		public bool isPlaying, loop;
 		public AudioClip lastPlayed;
 		public int iPlayCount;
 		public void Play() { isPlaying = true; lastPlayed = clip; iPlayCount++; }
