@@ -1063,6 +1063,15 @@ public class MainMenu : MonoBehaviour
             AS = ActiveScreen.MainMenu;
         }
         HoverRectangles.Add(new Rect(Screen.width / 2 - 56, Screen.height - 30, 112, 30));
+
+        // Draw Reset
+        GUI.skin = ResetButton;
+        if (GUI.Button(new Rect(Screen.width - 100, Screen.height - 30, 90, 30), "Reset"))
+        {
+            AS = ActiveScreen.Reset;
+            EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
+        }
+        HoverRectangles.Add(new Rect(Screen.width - 100, Screen.height - 30, 90, 30));
     }
 
     void DrawResetScreen()
