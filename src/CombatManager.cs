@@ -371,6 +371,16 @@ public class CombatManager
         // by 2.5, so 18 becomes 45. This runs after life steal, so the monster's heal ignores it.
         iNewDamage = (int)(iNewDamage * (1.0f + PartyManager.GetPartySize() * 0.5f));
         PartyManager.DamageHero(iNewDamage, iHeroID, true);
+
+        // Reflected damage (thorns): the attacker takes a flat amount plus a share of the hit.
+        if (!bModifiersDisabled)
+        {
+            int iReflectedDamage = hero.iReflectedDamageAmount + iNewDamage * hero.iReflectedDamagePercent / 100;
+            if (iReflectedDamage > 0)
+            {
+                PureDamageMonster(iReflectedDamage, true);
+            }
+        }
     }
 
     /// <summary>
