@@ -19,6 +19,10 @@ public static partial class Scenes
 				MainMenu mainMenu = Add<MainMenu>(menu);
 				for (int i = 0; i < 5; i++) mainMenu.HelpScreens.Add(Blank<Texture>("HelpScreen" + (i + 1)));
 				Add<AudioSource>(menu);
+				GameObject music = Obj("MusicController", null);
+				mainMenu.MC = Add<MusicController>(music);
+				Add<AudioSource>(music);
+				Add<HeroCard>(Obj("HeroCard", null));
 				break;
 			case "WordChecker":
 				Add<WordChecker>(Obj("WordChecker", null));

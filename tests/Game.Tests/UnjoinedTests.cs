@@ -1,0 +1,90 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The parts that were raised with nobody listening: hero card, sounds, cursor unlock, Reset, thorns.
+public class UnjoinedTests
+{
+	static Play PartySelect()
+	{
+		Play play = new Play();
+		play.Run("show", "click New Game", "wait 0.05", "click The Farmlands", "wait 0.05");
+		return play;
+	}
+
+	[Fact]
+	public void HoveringAHeroShowsItsCard()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = PartySelect();
+		string sShown = play.Run("hover 80 150", "show");
+		foreach (string s in new string[] { "Arcwood Ranger", "Arrow", "Hits enemy for 100% damage", "Quickfire (Locked)", "Party gains 60% evasion for 2 turns" })
+			Assert.Contains("Label \"" + s + "\"", sShown);
+		Assert.DoesNotContain("(Locked)", play.Run("hover 5 5", "wait 0.1", "show"));
+	}
+
+	[Fact]
+	public void MenuClickSoundPlaysAtTheSetVolume()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = new Play();
+		play.Run("show", "click Options", "wait 0.05");
+		// Sound slider 180..300 and music slider at y 235: a quarter and three quarters along.
+		play.Run("clickat 210 167", "clickat 270 247", "hover 240 625");
+		AudioSource[] sources = GameObject.Find("MusicController").GetComponents<AudioSource>();
+		int iPlayed = sources[0].iPlayCount;
+		play.Run("click Back");
+		Assert.Equal(iPlayed + 1, sources[0].iPlayCount);
+		Assert.Equal("MouseDownClip", sources[0].lastPlayed.name);
+		Assert.Equal(0.25f, sources[0].volume, 3);
+		Assert.Equal(0.75f, sources[1].volume, 3);
+		Assert.InRange(sources[0].pitch, 0.9f, 1.1f);
+	}
+
+	[Fact]
+	public void MovingTheMouseAfterAnArrowKeyUnlocksIt()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = PartySelect();
+		int iUnlocked = 0;
+		EventHandler.MouseUnlocked += delegate { iUnlocked++; };
+		Assert.Contains("focus: Hero0", play.Run("key RightArrow", "show"));
+		Assert.True(Screen.lockCursor);
+		Assert.Contains("focus: !", play.Run("hover 10 10", "show"));
+		Assert.False(Screen.lockCursor);
+		Assert.Equal(1, iUnlocked);
+	}
+
+	[Fact]
+	public void ResetDeletesBothSavesAndQuits()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = new Play();
+		play.Run("show", "click Options", "wait 0.05");
+		string sSave = Path.Combine(Application.persistentDataPath, "SaveData.xml");
+		string sContinue = Path.Combine(Application.persistentDataPath, "ContinueSave.xml");
+		ContinueSaveData.SetContinueSaveData(false);
+		Assert.True(File.Exists(sSave) && File.Exists(sContinue));
+		play.Run("click Reset", "wait 0.05", "clickat 240 386");
+		Assert.False(File.Exists(sSave) || File.Exists(sContinue));
+		Assert.True(GameHost.bEnded);
+	}
+
+	[Fact]
+	public void ThornsHurtTheAttackingMonster()
+	{
+		if (Play.Isolated(this)) return;
+		new Play().Run("show");
+		// The same seeded hit, first without thorns, then with the Thorn Helm's buff as the Blacksmith equips it.
+		PartyManager.AddHeroToParty(0);
+		MonsterTemplate monster = MonsterManager.NewMonster();
+		UnityEngine.Random.seed = 7;
+		CombatManager.DamageParty(0, 1f, false);
+		int iPlainHP = MonsterManager.GetCurrentMonsterStats("HP");
+		MonsterManager.GiveNewMonster(monster);
+		PartyBuffManager.GiveBuff(0, "DMGRFLCTAMT", "LOOT", 0, 30);
+		UnityEngine.Random.seed = 7;
+		CombatManager.DamageParty(0, 1f, false);
+		Assert.Equal(iPlainHP - 30, MonsterManager.GetCurrentMonsterStats("HP"));
+	}
+}
