@@ -24,6 +24,14 @@ public static partial class Scenes
 				Add<AudioSource>(music);
 				Add<HeroCard>(Obj("HeroCard", null));
 				break;
+			case "Farmlands":
+			case "Ruins":
+			case "Castle":
+			case "Outlands":
+			case "Pass":
+			case "Forge":
+				Level(sName);
+				break;
 			case "WordChecker":
 				Add<WordChecker>(Obj("WordChecker", null));
 				break;
