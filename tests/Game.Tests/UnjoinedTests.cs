@@ -74,17 +74,17 @@ public class UnjoinedTests
 	public void ThornsHurtTheAttackingMonster()
 	{
 		if (Play.Isolated(this)) return;
-		new Play().Run("show");
-		// The same seeded hit, first without thorns, then with the Thorn Helm's buff as the Blacksmith equips it.
-		PartyManager.AddHeroToParty(0);
-		MonsterTemplate monster = MonsterManager.NewMonster();
-		UnityEngine.Random.seed = 7;
-		CombatManager.DamageParty(0, 1f, false);
-		int iPlainHP = MonsterManager.GetCurrentMonsterStats("HP");
-		MonsterManager.GiveNewMonster(monster);
-		PartyBuffManager.GiveBuff(0, "DMGRFLCTAMT", "LOOT", 0, 30);
-		UnityEngine.Random.seed = 7;
-		CombatManager.DamageParty(0, 1f, false);
-		Assert.Equal(iPlainHP - 30, MonsterManager.GetCurrentMonsterStats("HP"));
+		SaveData.SetGameOptions(1, 0, false, 1, 1, true); // Pro: the monster attacks on its own clock
+		SaveData.MonsterKilled();
+		SaveData.MonsterKilled(); // past the practice dummies
+		Play play = PartySelect();
+		play.Run("seed 1", "clickat 80 160", "wait 0.1", "click Start", "wait 0.1", "click Start", "wait 4", "click Start the Fight", "wait 0.1");
+		// The Thorn Helm as the Blacksmith equips it.
+		PartyBuffManager.GiveBuff(0, "DMGRFLCTAMT", "LOOT", 0, 10);
+		int iHP = MonsterManager.GetCurrentMonsterStats("HP");
+		int iHits = System.Text.RegularExpressions.Regex.Matches(play.Run("wait 8"), "HERO 0 TOOK").Count;
+		Assert.True(iHits > 0);
+		Assert.Equal(iHP - 10 * iHits, MonsterManager.GetCurrentMonsterStats("HP"));
+		Assert.DoesNotContain("Error:", play.Log.ToString());
 	}
 }
