@@ -12,7 +12,7 @@ public static partial class Scenes
 	{
 		RegisterResources();
 		Put<WorldManager>(Obj("WorldManager", null));
-		Put<MusicController>(Obj("MusicController", null));
+		Sound();
 		Add<HeroCard>(Obj("HeroCard", null));
 		Stages(Put<StageHolder>(Obj("StageHolder", null)));
 

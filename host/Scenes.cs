@@ -19,9 +19,7 @@ public static partial class Scenes
 				MainMenu mainMenu = Add<MainMenu>(menu);
 				for (int i = 0; i < 5; i++) mainMenu.HelpScreens.Add(Blank<Texture>("HelpScreen" + (i + 1)));
 				Add<AudioSource>(menu);
-				GameObject music = Obj("MusicController", null);
-				mainMenu.MC = Add<MusicController>(music);
-				Add<AudioSource>(music);
+				mainMenu.MC = Sound();
 				Add<HeroCard>(Obj("HeroCard", null));
 				break;
 			case "Farmlands":
@@ -45,6 +43,17 @@ public static partial class Scenes
 				Debug.Log("HOST : no scene named " + sName);
 				break;
 		}
+	}
+
+	// The sounds and music: a MusicController with an AudioSource, and a child one that loops the music.
+	static MusicController Sound()
+	{
+		GameObject go = Obj("MusicController", null);
+		Add<AudioSource>(go);
+		MusicController music = Add<MusicController>(go);
+		music.MusicSource = Add<AudioSource>(Obj("Music", go));
+		music.MusicSource.loop = true;
+		return music;
 	}
 
 	public static GameObject Obj(string sName, GameObject parent)

@@ -2,25 +2,22 @@ using UnityEngine;
 
 /// <summary>
 /// Sits in the menu and in every level scene. Plays the sounds raised through EventHandler on its
-/// AudioSource, plays the scene's music on a source of its own, and hands the cursor back to the
-/// mouse after arrow-key navigation has locked it.
+/// AudioSource, plays the scene's music on MusicSource, and hands the cursor back to the mouse
+/// after arrow-key navigation has locked it.
 /// </summary>
 public class MusicController : MonoBehaviour
 {
 	public AudioClip MouseDownClip;
 	public AudioClip MouseOverClip;
 	public AudioClip Music;
-
-	private AudioSource MusicSource;
+	// Music keeps a source of its own, so the volume set for each sound never changes it.
+	public AudioSource MusicSource;
 	private Vector3 LastMousePosition;
 
 	void Start()
 	{
 		LastMousePosition = Input.mousePosition;
 
-		// Music keeps its own source, so the volume set for each sound never changes it.
-		MusicSource = gameObject.AddComponent<AudioSource>();
-		MusicSource.loop = true;
 		// Nothing raises PlayMusic, so the scene's own track starts here.
 		MusicSource.clip = Music;
 		MusicSource.volume = SaveData.fMusicVolume;

@@ -31,14 +31,14 @@ public class UnjoinedTests
 		play.Run("show", "click Options", "wait 0.05");
 		// Sound slider 180..300 and music slider at y 235: a quarter and three quarters along.
 		play.Run("clickat 210 167", "clickat 270 247", "hover 240 625");
-		AudioSource[] sources = GameObject.Find("MusicController").GetComponents<AudioSource>();
-		int iPlayed = sources[0].iPlayCount;
+		MusicController music = GameObject.Find("MusicController").GetComponent<MusicController>();
+		int iPlayed = music.audio.iPlayCount;
 		play.Run("click Back");
-		Assert.Equal(iPlayed + 1, sources[0].iPlayCount);
-		Assert.Equal("MouseDownClip", sources[0].lastPlayed.name);
-		Assert.Equal(0.25f, sources[0].volume, 3);
-		Assert.Equal(0.75f, sources[1].volume, 3);
-		Assert.InRange(sources[0].pitch, 0.9f, 1.1f);
+		Assert.Equal(iPlayed + 1, music.audio.iPlayCount);
+		Assert.Equal("MouseDownClip", music.audio.lastPlayed.name);
+		Assert.Equal(0.25f, music.audio.volume, 3);
+		Assert.Equal(0.75f, music.MusicSource.volume, 3);
+		Assert.InRange(music.audio.pitch, 0.9f, 1.1f);
 	}
 
 	[Fact]
