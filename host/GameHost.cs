@@ -34,7 +34,7 @@ public static class GameHost
 		string[] words = sLine.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
 		string sArg = sLine.Trim().Substring(words[0].Length).Trim();
-		List<GameObject> clickables = Engine.Clickables();
+		List<GameObject> clickables;
 		switch (words[0])
 		{
 			case "wait":
@@ -78,12 +78,14 @@ public static class GameHost
 				}
 				break;
 			case "tap":
+				clickables = Engine.Clickables();
 				Engine.Press(clickables[int.Parse(words[1]) - 1]);
 				Frame();
 				Engine.Release();
 				Frame();
 				break;
 			case "drag":
+				clickables = Engine.Clickables();
 				Engine.Press(clickables[int.Parse(words[1]) - 1]);
 				Frame();
 				for (int i = 2; i < words.Length; i++)

@@ -197,7 +197,7 @@ namespace UnityEngine
 	public enum Space { World, Self }
 
 	// Positions add up the parent chain; rotation and scale are held but do not move children.
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
@@ -230,8 +230,6 @@ namespace UnityEngine
 			set { localEulerAngles = parentTransform == null ? value : value - parentTransform.eulerAngles; }
 		}
 		public Vector3 up { get { return Vector3.up; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public void Translate(Vector3 v) { localPosition = localPosition + v; }
 		public void Translate(Vector3 v, Space relativeTo) { localPosition = localPosition + v; }
 
@@ -243,7 +241,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		internal void Detach() { if (parentTransform != null) parentTransform.children.Remove(this); parentTransform = null; }
 		internal void Attach(Transform p) { parentTransform = p; p.children.Add(this); }
 	}
