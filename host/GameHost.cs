@@ -78,12 +78,6 @@ public static class GameHost
 				}
 				break;
 			case "tap":
-				clickables = Engine.Clickables();
-				Engine.Press(clickables[int.Parse(words[1]) - 1]);
-				Frame();
-				Engine.Release();
-				Frame();
-				break;
 			case "drag":
 				clickables = Engine.Clickables();
 				Engine.Press(clickables[int.Parse(words[1]) - 1]);
