@@ -19,6 +19,7 @@ public class HeroCard : MonoBehaviour
 	bool bShowCurrentHP = false;
 	int iCardY;
 	Color GreyColor = new Color(40, 40, 40, 255) / 255;
+	Color LightColor { get { return (ShownHero.CardColor + Color.white + Color.white) / 3; } }
 
 	void Start()
 	{
@@ -54,7 +55,6 @@ public class HeroCard : MonoBehaviour
 		GUI.depth = -1;
 		int CardX = Screen.width / 2 - 156;
 		int y = iCardY;
-		Color LightColor = (ShownHero.CardColor + Color.white + Color.white) / 3;
 
 		GUI.color = Color.white;
 		GUI.DrawTexture(new Rect(CardX, y, 312, 300), CardBackground, ScaleMode.ScaleAndCrop);
@@ -94,7 +94,7 @@ public class HeroCard : MonoBehaviour
 	void DrawAbility(int CardX, int y, string sName, string sDescription, int iAbilityLevel)
 	{
 		// An ability still at level 0 is greyed out and marked as locked.
-		GUI.color = (ShownHero.CardColor + Color.white + Color.white) / 3;
+		GUI.color = LightColor;
 		if (iAbilityLevel < 1)
 		{
 			GUI.color = new Color(0.6f, 0.6f, 0.6f, 1f);
