@@ -23,9 +23,8 @@ public class BoardTests
 			GUIControl label = Engine.LastControls.Find(c => c.sText == "Difficulty");
 			play.Run("clickat " + (Screen.width / 2 + 40) + " " + (label.rect.y + 52), "click Back", "wait 0.1");
 		}
-		play.Run("click New Game", "wait 0.1", "click " + sLevel, "wait 0.1");
-		for (int i = 0; i < iHeroes; i++) play.Run("clickat " + (80 + 80 * i) + " 168", "wait 0.1");
-		play.Run("click Start", "wait 0.5", "click Start");
+		play.NewRun(sLevel, iHeroes);
+		play.Run("wait 0.4", "click Start");
 		EventHandler.MonsterAttack += delegate(string s, int i) { iMonsterAttacks++; };
 		return NextBattle();
 	}

@@ -9,13 +9,11 @@ using Xunit;
 // resumed run: the saved route ahead starts with it.
 public class LevelTests
 {
-	// New Game, a level, the first heroes, Start: the level is loaded and shows its Start screen.
 	static Play NewRun(string sLevel, int iHeroes)
 	{
 		Play play = new Play();
-		play.Run("wait 0.1", "click New Game", "wait 0.1", "click " + sLevel, "wait 0.1");
-		for (int i = 0; i < iHeroes; i++) play.Run("clickat " + (80 + 80 * i) + " 160", "wait 0.1");
-		play.Run("click Start", "wait 0.1");
+		play.Run("wait 0.1");
+		play.NewRun(sLevel, iHeroes);
 		return play;
 	}
 

@@ -25,6 +25,14 @@ public class Play
 		return Log.ToString().Substring(iStart);
 	}
 
+	// New Game, the level, the first heroes, Start: the level is loaded and shows its Start screen.
+	public void NewRun(string sLevel, int iHeroes)
+	{
+		Run("click New Game", "wait 0.1", "click " + sLevel, "wait 0.1");
+		for (int i = 0; i < iHeroes; i++) Run("clickat " + (80 + 80 * i) + " 160", "wait 0.1");
+		Run("click Start", "wait 0.1");
+	}
+
 	// Starts the game again, as its own program on the same saves, and returns what the commands printed.
 	public static string Restart(params string[] lines)
 	{
