@@ -159,9 +159,10 @@ public class BattleTileBehaviour : MonoBehaviour
 	
 	void MouseWatcher()
 	{
-		// The condition holds during any touch, so the collider stays shrunk until the touch ends.
+		// The condition holds while the button is held or a touch lasts, so the collider stays shrunk
+		// until the release.
 		// Clearing bMarkedForTouch lets drag-over selection hit this tile again.
-		if ( Input.GetMouseButtonDown(0) || Input.touchCount > 0 )
+		if ( Input.GetMouseButton(0) || Input.touchCount > 0 )
 		{
 			// Simulate button down by shrinking our collider - subtle effect
 			myCollider.size = myColliderSize * 0.8f;

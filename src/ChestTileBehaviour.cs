@@ -111,8 +111,8 @@ public class ChestTileBehaviour : MonoBehaviour
     //</summary>
     void MouseWatcher()
     {
-        // When tile is clicked on
-        if (Input.GetMouseButtonDown(0) || Input.touchCount > 0)
+        // While the button is held
+        if (Input.GetMouseButton(0) || Input.touchCount > 0)
         {
             // While pressed, the hit box is 80% of its size, so a drag must come nearer a tile's
             // centre before OnMouseEnter fires on it.

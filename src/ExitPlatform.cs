@@ -245,9 +245,9 @@ public class ExitPlatform : MonoBehaviour {
 
         GUI.skin = BookDoneButton;
         GUI.color = Color.white;
-        // Return and C are read through Input, not the GUI event, because this check runs once for
-        // every OnGUI event in a frame.
-        if (GUI.Button(new Rect(Screen.width / 2 - 56, Screen.height - 128, 112, 32), "Continue") || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.C)) {
+        // Return and C are read from the GUI event, not through Input, because this check runs once
+        // for every OnGUI event in a frame.
+        if (GUI.Button(new Rect(Screen.width / 2 - 56, Screen.height - 128, 112, 32), "Continue") || TestKeyPress(KeyCode.Return) || TestKeyPress(KeyCode.C)) {
             EventHandler.TriggerScreenFade(new Color(1f, 1f, 1f, 1f), 0.1f);
             // The quick 0.1 s fade covers the half-second wait before the next screen is chosen.
             StartCoroutine(StopBookCoroutine());

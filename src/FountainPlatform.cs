@@ -209,6 +209,8 @@ public class FountainPlatform : MonoBehaviour
     void MouseUnlocked()
     {
         sObjectToHighlight = "!";
+        sLastObjectHighlighted = "!";
+        EventHandler.TriggerHideHeroCard();
     }//MouseUnlocked
 	
 	void StartOnDeck()

@@ -113,8 +113,9 @@ public class GameOverScreen : MonoBehaviour
 		
 		GUI.color = Color.white;
 		GUI.skin = RestartButton;
-		// R restarts and Q quits from the keyboard as well as the buttons.
-		if (GUI.Button(new Rect(Screen.width / 2 - 56, GameOverRect.y + 332, 112, 40), "Restart") || Input.GetKeyDown(KeyCode.R))
+		// R restarts and Q quits from the keyboard as well as the buttons. The key is read from the
+		// GUI event, so a press counts once however many times OnGUI runs in the frame.
+		if (GUI.Button(new Rect(Screen.width / 2 - 56, GameOverRect.y + 332, 112, 40), "Restart") || Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.R)
 		{
 			RestartDungeon();
 			EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
@@ -122,7 +123,7 @@ public class GameOverScreen : MonoBehaviour
 		HoverRectangles.Add(new Rect(Screen.width / 2 - 56, GameOverRect.y + 332, 112, 40));
 		
 		GUI.skin = QuitButton;
-		if (GUI.Button(new Rect(Screen.width / 2 - 56, GameOverRect.y + 380, 112, 40), "Quit") || Input.GetKeyDown(KeyCode.Q))
+		if (GUI.Button(new Rect(Screen.width / 2 - 56, GameOverRect.y + 380, 112, 40), "Quit") || Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Q)
 		{	
 			EventHandler.TriggerPlayMouseDownSound(null, 1f, 0.1f);
 			GameManager.StartMainMenu();

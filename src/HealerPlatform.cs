@@ -234,7 +234,8 @@ public class HealerPlatform : MonoBehaviour {
 
 			// Cost is capped by the party's gold. Example: 30 current HP + 0 bonus of 100 max,
 			// with 40 gold: 70 missing, so cost = min(40, 70) = 40.
-			int iGoldToHeal = Mathf.Min(iPartyGold, (HT.iMaxHP - (HT.iCurrentHP + HT.iBonusHP)) * GoldPerHP);
+			// Bonus HP above the max leaves nothing to heal, so the cost is never below 0.
+			int iGoldToHeal = Mathf.Min(iPartyGold, Mathf.Max(0, (HT.iMaxHP - (HT.iCurrentHP + HT.iBonusHP)) * GoldPerHP));
 			PartyGoldToHeal.Add (iGoldToHeal);
 
 			// Only a cost strictly below the gold means the full heal is affordable. A cost equal

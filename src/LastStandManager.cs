@@ -393,9 +393,10 @@ public class LastStandManager : MonoBehaviour
                             int i = SelectedTiles[j].iHomeSpot;
                             // A home spot of -1 means the row was shuffled after this tile was
                             // picked, so its old slot may now hold another tile. The tile goes to
-                            // the first empty slot instead. Shuffling packs the row into slots 0
+                            // the first empty slot instead, as does a tile whose home an earlier
+                            // returned tile has just filled. Shuffling packs the row into slots 0
                             // up to its count, so the free slots are at the end.
-                            if (i == -1)
+                            if (i == -1 || TilesArray[i].Tile != null)
                             {
                                 for (int x = 0; x < 7; x++)
                                 {

@@ -368,7 +368,7 @@ public class NewHeroPlatform : MonoBehaviour {
 			} else {
 				EventHandler.TriggerHideHeroCard();
 			}
-		} else if (GUI.Button(new Rect(HeroBox.x + 12, HeroBox.y + 5, 72, 112), new GUIContent(" ", "SHOWCARDNEWHERO")) || sObjectToHighlight == "NewHero" && TestKeyPress(KeyCode.Return)) {
+		} else if (GUI.Button(new Rect(HeroBox.x + 12, HeroBox.y + 5, 72, 112), new GUIContent(" ", "SHOWCARDNEWHERO")) || PlatState == PlatStates.Active && sObjectToHighlight == "NewHero" && TestKeyPress(KeyCode.Return)) {
 			EventHandler.TriggerPlayMouseDownSound(null, 1, 0.1f);
 			if (PartyManager.GetPartySize() >= 3) {
 				GUIState = GUIStates.Disband;

@@ -154,7 +154,9 @@ public class PreBattleGUI : MonoBehaviour
 
         iKeyboardIndex = 0;
         sObjectToHighlight = "!";
-        // An ActiveID of -1 marks that no stash slot is selected, so no highlight is drawn.
+        // An ActiveID of -1 marks that no stash slot is selected, so no highlight is drawn, and an
+        // empty ActivePotion hides the details and Use button of a potion picked last time.
+        ActivePotion = new PotionTemplate();
         ActiveID = -1;
 
         EventHandler.TriggerPartyUpdated(0);
@@ -321,6 +323,9 @@ public class PreBattleGUI : MonoBehaviour
         }
         else
         {
+            // With no keyboard target, the next keyboard pick of the same hero shows its card again.
+            sLastObjectHighlighted = "!";
+
             // Hover work runs only when the tooltip changes, so the hero card is not re-sent every
             // frame.
             if (lasthover == hover)

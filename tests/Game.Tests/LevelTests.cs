@@ -95,11 +95,17 @@ public class LevelTests
 	public void TheHealerHealsAHeroForGold()
 	{
 		if (Play.Isolated(this)) return;
-		Play play = NewRun("The Farmlands", 1);
+		SaveData.SetDungeonUnlock(2);
+		Play play = NewRun("The Farmlands", 2);
 		PartyManager.DamageHero(300, 0, false);
+		// The second hero wears bonus HP and has just levelled up, which fills its HP past the bonus.
+		PartyBuffManager.GiveBuff(1, "BONUSHP", "LOOT", 0, 50);
+		PartyManager.GiveIndividualXP(1000, 1);
 		PartyInventoryManager.GivePartyGold(500, false);
 		Assert.Contains("Medicine Man", Resume(play, "Healer"));
-		play.Run("click Please", "wait 0.2", "clickat 240 450", "wait 0.2");
+		play.Run("click Please", "wait 0.2", "clickat 315 450", "wait 0.2");
+		Assert.Equal(500, Gold());
+		play.Run("clickat 165 450", "wait 0.2");
 		Assert.Equal(PartyManager.GetPartyMemberCurrentHP(0)[1], HP());
 		Assert.True(Gold() < 500);
 	}
@@ -223,9 +229,13 @@ public class LevelTests
 	{
 		if (Play.Isolated(this)) return;
 		Play play = NewRun("The Farmlands", 1);
-		Assert.Contains("would like to join your party", Resume(play, "NewHero"));
-		play.Run("click Absolutely", "wait 0.2");
+		SaveData.SetDungeonUnlock(2); // a party of two meets a second recruit, not a fountain
+		Assert.Contains("would like to join your party", Resume(play, "NewHero", "Connector", "NewHero"));
+		// Return on the hero picked with the arrow keys recruits it once.
+		Assert.Single(Regex.Matches(play.Run("key RightArrow", "key Return"), "GAME MANAGER : RUNNING"));
 		Assert.Equal(2, PartyManager.GetPartySize());
+		play.Run("wait 4", "click Absolutely", "wait 0.2");
+		Assert.Equal(3, PartyManager.GetPartySize());
 	}
 
 	[Fact]

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The plain slips mended from slips.md (MEND): each test fails on the first commit's line.
+// The plain slips mended from slips.md (MEND), and later finds: each test fails on the faulty line.
 public class SlipTests
 {
 	// A saved run in the Ruins, tutorials done, at Pro difficulty (the monster attacks on its own
@@ -104,6 +104,20 @@ public class SlipTests
 		Assert.Equal(3, Regex.Matches(play.Log.ToString().Substring(iStart), "Monster took").Count);
 		HeroTemplate captain = PartyManager.GetPartyMemberData(1);
 		Assert.Equal(captain.UltraA[captain.iUltraAttackLevel], captain.iBonusHP);
+	}
+
+	[Fact]
+	public void APotionPickedButNotDrunkIsNotOfferedAtTheNextBattle()
+	{
+		if (Play.Isolated(this)) return;
+		Play play = Saved("Battle Connector Battle Exit", 400, 0);
+		ContinueSaveData.Data.PartyPotions[0] = PotionLibrary.GetSerPotionTemp(PotionLibrary.ManaPotion);
+		play.Run(Resume);
+		play.Run("click Use Potions", "clickat 176 410", "click Ready");
+		CombatManager.PureDamageMonster(100000, true);
+		play.Run("wait 4", "click Continue");
+		for (int i = 0; i < 40 && !GameManager.AreWeIn("PreBattle"); i++) play.Run("wait 0.5");
+		Assert.DoesNotContain("Button \"Use\"", play.Run("click Use Potions", "show"));
 	}
 
 	[Fact]
