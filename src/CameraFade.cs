@@ -33,9 +33,10 @@ public class CameraFade : MonoBehaviour {
 		// seconds whatever the frame rate.
 		SetScreenOverlayColor(mCurrentScreenOverlayColor + mDeltaColor * Time.deltaTime);
 		
-		// Stops once alpha is within one frame's step of the target; only alpha is checked, so RGB
-		// may end slightly off target.
-		if (Mathf.Abs (mCurrentScreenOverlayColor.a - mTargetScreenOverlayColor.a) < Mathf.Abs(mDeltaColor.a) * Time.deltaTime) {
+		// Stops once alpha is within one frame's step of the target (at once when alpha does not
+		// change); only alpha is checked, so the colour is then set to the target.
+		if (Mathf.Abs (mCurrentScreenOverlayColor.a - mTargetScreenOverlayColor.a) <= Mathf.Abs(mDeltaColor.a) * Time.deltaTime) {
+			SetScreenOverlayColor(mTargetScreenOverlayColor);
 			bFading = false;
 		}
 	}
@@ -51,6 +52,8 @@ public class CameraFade : MonoBehaviour {
 		if (iSI == iScreenIndex || iSI == 0) {
 			if (fadeDuration <= 0) {
 				SetScreenOverlayColor(newScreenOverlayColor);
+				// An instant colour also ends any fade still running.
+				bFading = false;
 			} else {
 				mTargetScreenOverlayColor = newScreenOverlayColor;
 				// Per-second rate, e.g. alpha 0 to 1 over 2 s gives 0.5 per second.

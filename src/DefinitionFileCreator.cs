@@ -130,8 +130,8 @@ public class DefinitionFileCreator : MonoBehaviour
 		
 		s = sWord + sMeaning;
 		s = s.Replace("%", " ");
-		s = s.Replace("  ", " ");
 		s = s.Replace("   ", " ");
+		s = s.Replace("  ", " ");
 		
 		return s;
 	}

@@ -41,12 +41,12 @@ public class FakeFrontEnd : MonoBehaviour
 	{
 		if (bGameStarted)
 		{
-			// Play time is saved in 5-second chunks. Resetting to zero drops the overshoot past 5,
-			// so a little time is lost on each save.
+			// Play time is saved in 5-second chunks. The overshoot past 5 is kept for the next
+			// chunk, so no time is lost on a save.
 			fPlayTimeCounter += Time.deltaTime;
 			if (fPlayTimeCounter > 5)
 			{
-				fPlayTimeCounter = 0;
+				fPlayTimeCounter -= 5;
 				SaveData.AddPlayTime(5);
 			}
 		}

@@ -175,7 +175,7 @@ internal static class HeroLibrary
         Swordmaster.MainA = new int[] { 8, 8, 12, 16 };
 
         Swordmaster.StrongAttack = "Triple Strike";
-        Swordmaster.StrongAttackDescription = "3 hits for 50% - Each adds #MA bonus damage for 20 seconds";
+        Swordmaster.StrongAttackDescription = "3 hits for 50% - Each adds #SA bonus damage for 20 seconds";
         Swordmaster.StrongAttackDescriptionTB = "3 hits for 50% - Each adds #MA bonus damage for 3 turns";
         Swordmaster.StrongA = new int[] { 8, 8, 12, 16 };
 

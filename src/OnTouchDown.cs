@@ -2,6 +2,9 @@ using UnityEngine;
 
 public class OnTouchDown : MonoBehaviour {
 	
+	// The object the touch was last over: a missed raycast clears its hit, so it is kept here.
+	Transform LastHit;
+	
 	void Update () {
 		// Touch input is only turned into mouse messages in touch mode.
 		if (!MiscValues.IsTouchMode()) {
@@ -25,10 +28,12 @@ public class OnTouchDown : MonoBehaviour {
 				Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
 				
 				if (Physics.Raycast(ray, out hit)) {
+					LastHit = hit.transform;
 					hit.transform.gameObject.SendMessage("OnMouseEnter");
 				}
-				else if (hit.transform != null) {
-					hit.transform.gameObject.SendMessage("OnMouseExit");							
+				else if (LastHit != null) {
+					LastHit.gameObject.SendMessage("OnMouseExit");
+					LastHit = null;
 				}
 			}
 		}

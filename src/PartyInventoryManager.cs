@@ -24,6 +24,7 @@ public class PartyInventoryManager
             }
             else if (iPartyGold < 0) // if gold dropped below zero
             {
+                i -= iPartyGold; // only what the party held is removed
                 iPartyGold = 0;
             }
             return i;

@@ -62,9 +62,8 @@ public class ScreenFade : MonoBehaviour {
 	}
 	
 	private void SetScreenFade(Color newScreenOverlayColor, float fadeDuration) {
-		// Set even for an instant fade; CamFade then adds a zero or stale delta for one frame
-		// before stopping.
-		bFading = true;
+		// Only a timed fade runs on; an instant one ends any fade still running.
+		bFading = fadeDuration > 0;
 			if (fadeDuration <= 0) {
 				SetScreenOverlayColor(newScreenOverlayColor);
 			} else {

@@ -186,10 +186,10 @@ internal static class TreasureLibrary
 	{
 		List<TreasureTemplate> Rewards = new List<TreasureTemplate>();
 
-		int iTotalLuck = PartyManager.GetTotalPartyLuck();
+		// Negative luck counts as none, so bad luck never raises the chance.
+		int iTotalLuck = Mathf.Max(0, PartyManager.GetTotalPartyLuck());
 		// Luck maps to a percentage that approaches but never reaches 100. For example, luck 10
-		// gives 0.3 / 1.3 * 100 = 23.07, truncated to 23. Abs keeps the result non-negative for
-		// negative luck.
+		// gives 0.3 / 1.3 * 100 = 23.07, truncated to 23.
 		int iLuckChance = (int) Mathf.Abs(((0.03f * iTotalLuck)/(1 + (0.03f * iTotalLuck))) * 100);
 
 		// Base gold is always granted. With iLuckChance 23 it ranges from 146 to 245, since

@@ -17,8 +17,8 @@ public class WordChecker : MonoBehaviour
 	{
 		// Load the file
 		WordList = Resources.Load("WordList/Words_Ana", typeof(TextAsset)) as TextAsset;
-		// Split only on '\n', so any '\r' of a Windows file stays on the end of each word.
-		WordArray = WordList.text.Split('\n');
+		// Any '\r' of a Windows file is dropped, so it does not stay on the end of each word.
+		WordArray = WordList.text.Replace("\r", "").Split('\n');
 		
 		CheckForMissingWords();
 	}
@@ -45,9 +45,9 @@ public class WordChecker : MonoBehaviour
 	{
 		foreach (string s in WordArray)
 		{
+			// Lines shorter than seven characters, such as an empty last line, hold no word to check.
+			if (s.Length < 7) continue;
 			string sTempWord = s.ToLower();
-			// Substring(0, 7) throws for any line shorter than seven characters, so every line
-			// here must hold at least seven.
 			sTempWord = sTempWord.Substring(0, 7);
 			
 			if (sTempWord.Contains("'") || sTempWord.Contains("q") || sTempWord.Contains("&"))

@@ -27,9 +27,9 @@ public class WordListSplitter : MonoBehaviour
 	{
 		// Load the file
 		WordList = Resources.Load("WordList/Words_" + sLetter, typeof(TextAsset)) as TextAsset;
-		// Lengths are measured on the raw split lines, so a trailing '\r' would add one to every
-		// length and push words into the next bucket.
-		WordArray = WordList.text.Split('\n');
+		// Any '\r' of a Windows file is dropped first, as it would add one to every length and push
+		// words into the next bucket.
+		WordArray = WordList.text.Replace("\r", "").Split('\n');
 		
 		SortWordsBySize();
 	}
