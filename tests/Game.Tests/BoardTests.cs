@@ -256,13 +256,14 @@ public class BoardTests
 		Assert.Empty(Selected());
 		play.Run("click I'm Ready", "wait 0.1");
 		object lastStand = GameObject.Find("LastStandManager").GetComponent<LastStandManager>();
-		string sAnagram = (string)typeof(LastStandManager).GetField("sTheAnagram", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lastStand);
+		Func<string, object> field = s => typeof(LastStandManager).GetField(s, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lastStand);
+		string sAnagram = (string)field("sTheAnagram");
 		// A tile picked before a shuffle and one after: tapping the first sends both back to the row.
 		play.Run("key " + char.ToUpper(sAnagram[0]), "key LeftShift", "key " + char.ToUpper(sAnagram[1]));
-		List<LastStandTileData> picked = (List<LastStandTileData>)typeof(LastStandManager).GetField("SelectedTiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lastStand);
+		List<LastStandTileData> picked = (List<LastStandTileData>)field("SelectedTiles");
 		play.Run("tap " + (Engine.Clickables().IndexOf(picked[0].Tile) + 1));
 		Assert.Empty(picked);
-		Assert.Equal(7, Array.FindAll((LastStandTileData[])typeof(LastStandManager).GetField("TilesArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lastStand), t => t.Tile != null).Length);
+		Assert.Equal(7, Array.FindAll((LastStandTileData[])field("TilesArray"), t => t.Tile != null).Length);
 		foreach (char c in sAnagram)
 			play.Run("key " + char.ToUpper(c));
 		play.Run("click Submit", "wait 0.5");
