@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// The six level scenes: one object set, with the Exit's book title per level (scenes.md, Level scenes).
+// The six level scenes: one object set, with the Exit's book title per level.
 public static partial class Scenes
 {
 	const string Blood = "Blood_Low Blood_Med Blood_High Slime_Low Slime_Med Slime_High Slime_Orange Slime_Teal Splinters Etherial FireBlood IceBlood StoneBlood";

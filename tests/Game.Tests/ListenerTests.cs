@@ -2,8 +2,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The parts that were raised with nobody listening: hero card, sounds, cursor unlock, Reset, thorns.
-public class UnjoinedTests
+// The parts that listen for the game's events: hero card, sounds, cursor unlock, Reset, thorns.
+public class ListenerTests
 {
 	static Play PartySelect()
 	{

@@ -3,8 +3,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The plain slips mended from slips.md (MEND), and later finds: each test fails on the faulty line.
-public class SlipTests
+// Rules the jobs rest on: each test fails when its rule breaks.
+public class RuleTests
 {
 	// A saved run in the Ruins, tutorials done, at Pro difficulty (the monster attacks on its own
 	// clock), with the route ahead and the party at iHP. Returns at the main menu.
@@ -71,7 +71,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void RestartAfterAResumedRunStartsAFreshRouteWithTheStartingParty() // M1, M2
+	public void RestartAfterAResumedRunStartsAFreshRouteWithTheStartingParty()
 	{
 		if (Play.Isolated(this)) return;
 		Play play = Saved("Battle Exit", 1, 0);
@@ -86,7 +86,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void BattlePotionAndAbilitiesDoWhatTheirTextsSay() // M8, M9, M10
+	public void BattlePotionAndAbilitiesDoWhatTheirTextsSay()
 	{
 		if (Play.Isolated(this)) return;
 		Play play = Saved("Battle Exit", 400, 2, 8);
@@ -121,7 +121,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void LastStandResultsWaitForAKeyAndTheKillCountsOnce() // M18, M11
+	public void LastStandResultsWaitForAKeyAndTheKillCountsOnce()
 	{
 		if (Play.Isolated(this)) return;
 		Play play = Saved("Battle Exit", 1, 0);
@@ -137,7 +137,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void TheFountainCardShowsTheHealedHP() // M17
+	public void TheFountainCardShowsTheHealedHP()
 	{
 		if (Play.Isolated(this)) return;
 		Play play = Saved("Fountain Exit", 100, 0);
@@ -148,7 +148,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void APerfectTrapPaysItsGoldOnce() // M20
+	public void APerfectTrapPaysItsGoldOnce()
 	{
 		if (Play.Isolated(this)) return;
 		Play play = Saved("Trap Exit", 400, 0);
@@ -170,7 +170,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void ReturnAtTheExitOnlyGoesOn() // M19
+	public void ReturnAtTheExitOnlyGoesOn()
 	{
 		if (Play.Isolated(this)) return;
 		Play play = Saved("Exit", 400, 0);
@@ -183,7 +183,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void MonsterLibraryHighlightsOnPageTwo() // M3
+	public void MonsterLibraryHighlightsOnPageTwo()
 	{
 		if (Play.Isolated(this)) return;
 		Play play = new Play();
@@ -195,7 +195,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void StatsShowHoursPastADay() // M5
+	public void StatsShowHoursPastADay()
 	{
 		if (Play.Isolated(this)) return;
 		SaveData.AddPlayTime(25 * 3600 + 61);
@@ -204,7 +204,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void ShopPotionSizesAreEquallyLikely() // M16
+	public void ShopPotionSizesAreEquallyLikely()
 	{
 		if (Play.Isolated(this)) return;
 		new Play();
@@ -221,7 +221,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void CatalogueMonsterKeepsArmourAndDamageFollowsBonuses() // M12, M13
+	public void CatalogueMonsterKeepsArmourAndDamageFollowsBonuses()
 	{
 		if (Play.Isolated(this)) return;
 		new Play();
@@ -237,7 +237,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void LootPriceAndColourFollowTheGrade() // M14, M15
+	public void LootPriceAndColourFollowTheGrade()
 	{
 		if (Play.Isolated(this)) return;
 		Screen.SetResolution(1024, 640, false); // the window a player on the wide setting starts in
@@ -267,7 +267,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void CameraShakeEndsAtItsHomeRotation() // M21
+	public void CameraShakeEndsAtItsHomeRotation()
 	{
 		if (Play.Isolated(this)) return;
 		Play play = Saved("Battle Exit", 400, 0);
