@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class BattleTileBehaviour : MonoBehaviour 
 {
@@ -58,7 +57,6 @@ public class BattleTileBehaviour : MonoBehaviour
     public Material mBlueCB; // Colorblind mode, this new material is inverted blue
 	public Material mBlueSelected;
     
-    private static Dictionary<string, int> cr;
 	
 	public AudioClip MouseOverClip;
     public AudioClip SkillTileSFX;

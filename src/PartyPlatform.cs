@@ -30,7 +30,6 @@ public class PartyPlatform : MonoBehaviour {
 	
 	private Transform[] HeroTransforms = new Transform[3];
 		
-	private static Dictionary<string,int> de;
 	
 	/// <summary>
 	/// The marker children are looked up by name, so renaming HeroAMarker, HeroBMarker, HeroCMarker

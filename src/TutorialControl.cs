@@ -49,10 +49,6 @@ public class TutorialControl : MonoBehaviour
     public Texture wSMALL;
     public Texture wDIFF;
 
-    #region XML_Helper
-    static Dictionary<string, int> cv;
-    #endregion
-
     /// <summary>
     /// Subscriptions go to static events, so they must be removed in OnDestroy or the static
     /// handlers would keep calling a destroyed component.

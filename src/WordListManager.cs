@@ -7,7 +7,6 @@ using System.Collections.Generic;
 /// </summary>
 public static class WordListManager {
 
-	static Dictionary<string, int> cf;
 	static TextAsset WordListA_3;
 	static string[] WordArrayA_3;
 	static TextAsset WordListB_3;
