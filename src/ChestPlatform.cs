@@ -728,8 +728,6 @@ public class ChestPlatform : MonoBehaviour {
         else
             GUI.DrawTexture(new Rect((Screen.width / 2) - 212, (Screen.height - 520), 424, 413), ControlsScreen);
 
-        string sTempControlsText = string.Empty;
-
         //Controls button - just toggles the label displayed.
         GUI.skin = ControlsButton;
         // In touch mode no toggle button is drawn, so the help page cannot switch to the controls
@@ -884,11 +882,9 @@ public class ChestPlatform : MonoBehaviour {
 
         //No message, just a line.
         GUI.color = TempColor;
-        GUI.color = TempColor;
         GUI.DrawTexture(new Rect((Screen.width / 2) - 137, (Screen.height / 2) + 50, 274, 27), BarDetailLong);
 
         TempColor = WorldColorLight;
-        GUI.color = TempColor;
         GUI.color = TempColor;
 
         //If the word the player provided was the same as the word on the chest, write the word, if not
@@ -911,7 +907,6 @@ public class ChestPlatform : MonoBehaviour {
         //Final dweeb line
         TempColor = WorldColor;
         GUI.color = TempColor;
-        GUI.color = TempColor;
         GUI.DrawTexture(new Rect(-82, (Screen.height) - 26, Screen.width / 2, 1), LightGreyBar);
         GUI.DrawTexture(new Rect((Screen.width / 2) + 82, (Screen.height) - 26, Screen.width / 2, 1), LightGreyBar);
 
@@ -932,11 +927,9 @@ public class ChestPlatform : MonoBehaviour {
 
         Color TempColor = WorldColor;
         GUI.color = TempColor;
-        GUI.color = TempColor;
         GUI.DrawTexture(new Rect((Screen.width / 2) - 137, (Screen.height / 2) + 50, 274, 27), BarDetailLong);
 
         TempColor = WorldColorLight;
-        GUI.color = TempColor;
         GUI.color = TempColor;
 
         //Word Special Notification
@@ -947,7 +940,6 @@ public class ChestPlatform : MonoBehaviour {
 
 
         TempColor = WorldColor;
-        GUI.color = TempColor;
         GUI.color = TempColor;
         GUI.DrawTexture(new Rect(-82, (Screen.height) - 26, Screen.width / 2, 1), LightGreyBar);
         GUI.DrawTexture(new Rect((Screen.width / 2) + 82, (Screen.height) - 26, Screen.width / 2, 1), LightGreyBar);
@@ -1042,11 +1034,9 @@ public class ChestPlatform : MonoBehaviour {
 
         //No message, just a line.
         GUI.color = TempColor;
-        GUI.color = TempColor;
         GUI.DrawTexture(new Rect((Screen.width / 2) - 137, (Screen.height / 2) + 50, 274, 27), BarDetailLong);
 
         TempColor = WorldColorLight;
-        GUI.color = TempColor;
         GUI.color = TempColor;
 
         //Draw Treasures
@@ -1072,7 +1062,6 @@ public class ChestPlatform : MonoBehaviour {
 
         //Final dweeb line
         TempColor = WorldColor;
-        GUI.color = TempColor;
         GUI.color = TempColor;
         GUI.DrawTexture(new Rect(-82, (Screen.height) - 26, Screen.width / 2, 1), LightGreyBar);
         GUI.DrawTexture(new Rect((Screen.width / 2) + 82, (Screen.height) - 26, Screen.width / 2, 1), LightGreyBar);

@@ -85,7 +85,7 @@ public class ExitPlatform : MonoBehaviour {
 		GameManager.StartExit();
 		// The gap between the home position and where the platform crossed it goes to the
 		// scroller, so the platform can settle exactly at x = 6; crossing at 5.8 passes 0.2.
-		WorldManagerScript.DeActivateScrolling((float)fExitHomePosition - myTransform.position.x);
+		WorldManagerScript.DeActivateScrolling(fExitHomePosition - myTransform.position.x);
 		// The unlock is saved as soon as the platform arrives, before any screen is shown, so
 		// leaving from any later screen keeps it.
 		UnlockNextLevel();
@@ -406,8 +406,7 @@ public class ExitPlatform : MonoBehaviour {
 	}
 
 	void UnlockNextLevel() {
-		string strLevel = Application.loadedLevelName;
-		switch(strLevel) {
+		switch(Application.loadedLevelName) {
 			case "Farmlands":
 				SaveData.SetDungeonUnlock(2);
 			break;

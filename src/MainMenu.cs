@@ -1373,7 +1373,7 @@ public class MainMenu : MonoBehaviour
                 // Five columns centred on the screen, 80 pixels apart, in two rows 100 pixels
                 // apart. For example, i = 7 on page 1 is column 2: (2 - 2.5) * 80 + 40 = 0, so x =
                 // width/2 - 38; its row is 1, so y = 220.
-                Rect HeroRect = new Rect((Screen.width / 2) - 38 + ((i % (iHeroesPerPage / 2) - (iHeroesPerPage * 0.25f)) * iHeroTavernSpacing) + (iHeroTavernSpacing * 0.5f), 120f + (Mathf.Floor((float)(i - ((iCurrentHeroPage - 1) * iHeroesPerPage)) / (float)(iHeroesPerPage * 0.5f)) * 100f), 76, 76);
+                Rect HeroRect = new Rect((Screen.width / 2) - 38 + ((i % (iHeroesPerPage / 2) - (iHeroesPerPage * 0.25f)) * iHeroTavernSpacing) + (iHeroTavernSpacing * 0.5f), 120f + (Mathf.Floor((float)(i - ((iCurrentHeroPage - 1) * iHeroesPerPage)) / (iHeroesPerPage * 0.5f)) * 100f), 76, 76);
                 GUI.color = Color.white;
 
                 int iHeroButtonIndex = i;

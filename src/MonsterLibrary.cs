@@ -1947,7 +1947,7 @@ static class MonsterLibrary
 	public static MonsterTemplate GetMonster (string sLocation)
 	{
 		MonsterTemplate monster;
-		switch ((string)sLocation)
+		switch (sLocation)
 		{
 			case "Farmlands":
 				monster = MonstersFarm[UnityEngine.Random.Range(0, MonstersFarm.Count)];
@@ -2123,7 +2123,7 @@ static class MonsterLibrary
 		// this file. A scene outside the list gives 0, so only party terms and kills set the
 		// level.
 		int World = 0;
-		switch((string)Application.loadedLevelName)
+		switch(Application.loadedLevelName)
 		{
 			case "Farmlands":
 				World = 1;

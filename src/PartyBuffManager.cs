@@ -121,7 +121,6 @@ public class PartyBuffManager
 
     public static void UpdateDebuffsFromMonsterAura(MonsterTemplate Monster)
     {
-        List<HeroTemplate> alivePT = PartyManager.GetPartyList();
         bool bMonsterHasAura = false;
 
             if (GetBuffsFromMonsterAura(Monster))
