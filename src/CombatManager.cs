@@ -438,12 +438,12 @@ public class CombatManager
     /// Armour gives diminishing returns toward a 50 percent reduction cap. Reduction = 50 × (a ×
     /// 0.04) / (a × 0.04 + 1).
     /// </summary>
-    static float iArmorReductionModifier = 0.04f;
+    static float fArmorReductionModifier = 0.04f;
     private static int DamageAfterArmor(int iStartDamage, int iArmor)
     {        
         // Armour 25 gives 1 / 2, a 25 percent reduction and a multiplier of 75. Armour 0 gives
         // 100, leaving damage unchanged.
-        float NewMultiplier = (100.0f - iMaxDamageReductionFromArmor * (iArmor * iArmorReductionModifier / (iArmor * iArmorReductionModifier + 1.0f)));
+        float NewMultiplier = (100.0f - iMaxDamageReductionFromArmor * (iArmor * fArmorReductionModifier / (iArmor * fArmorReductionModifier + 1.0f)));
         // The result is truncated, so 7 damage at a multiplier of 75 becomes 5.
         return (int)(iStartDamage * NewMultiplier * 0.01f);
     }
@@ -451,7 +451,7 @@ public class CombatManager
     public static int ArmorDamageReductionPercentage(int iArmor)
     {
         // Shown reduction with the same formula, truncated. Armour 10 gives 50 × 0.4 / 1.4 = 14.
-        float NewMultiplier = iMaxDamageReductionFromArmor * ((iArmor* iArmorReductionModifier) / ((iArmor * iArmorReductionModifier) + 1.0f));
+        float NewMultiplier = iMaxDamageReductionFromArmor * ((iArmor* fArmorReductionModifier) / ((iArmor * fArmorReductionModifier) + 1.0f));
         return (int)(NewMultiplier);
     }
 

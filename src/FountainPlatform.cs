@@ -83,8 +83,8 @@ public class FountainPlatform : MonoBehaviour
 	{
 		myTransform = transform;
 		
-		var CM = GameObject.Find ("WorldManager");
-		WorldManagerScript = CM.GetComponent<WorldManager>();
+		var WM = GameObject.Find ("WorldManager");
+		WorldManagerScript = WM.GetComponent<WorldManager>();
 		
 		WorldColor = MiscValues.GetWorldColor();
 		// Blends the world color two-thirds of the way toward white for lighter accents.
@@ -615,7 +615,7 @@ public class FountainPlatform : MonoBehaviour
 		GUI.Label(new Rect(Screen.width/2 - 175, y + 100, 350, 200), LevelUpHero.HeroName);
 		
 		GUI.skin = Level;
-		GUI.color = new Color(40, 40, 40, 255) / 255;
+		GUI.color = GreyColor;
 		GUI.Label(new Rect(CardX + 16, y + 16, 32, 32), "" + LevelUpHero.iLevel);
 
 		GUI.skin = Stats;

@@ -2116,7 +2116,7 @@ static class MonsterLibrary
 	{
 		// Counts extra members, so a solo party gives 0 and every party-size factor below drops
 		// out.
-		int PartySize = PartyManager.GetPartySize() - 1;
+		int ExtraPartyMembers = PartyManager.GetPartySize() - 1;
 		int PartyLevel = PartyManager.GetPartyLevel();
 
 		// Zone tier. Outlands is 4 and Pass is 5, which differs from the order used elsewhere in
@@ -2159,10 +2159,10 @@ static class MonsterLibrary
 			// Int Random.Range(-2, 2) yields -2 to 1. Example in Ruins (tier 2), solo, party level
 			// 10 with a roll of 0: 5.5 + 2 = 7.5, stored as 7. Max keeps the level at 1 or more
 			// here.
-			Monster.iMonsterLevel = (int)Mathf.Max(1, (World * 2.75f) * (1f + PartySize * 0.2f) + PartyLevel * 0.2f + UnityEngine.Random.Range(-2, 2));
+			Monster.iMonsterLevel = (int)Mathf.Max(1, (World * 2.75f) * (1f + ExtraPartyMembers * 0.2f) + PartyLevel * 0.2f + UnityEngine.Random.Range(-2, 2));
 
 			//Slight boost for more than one player
-			Monster.iMonsterLevel += (int)(Monster.iMonsterLevel * PartySize * 0.4f);
+			Monster.iMonsterLevel += (int)(Monster.iMonsterLevel * ExtraPartyMembers * 0.4f);
 
 			// 0.3 per kill, truncated. Example: 20 kills add 6, so 7 becomes 13.
 			Monster.iMonsterLevel += (int)(MiscValues.GetMonstersKilled() * 0.3f); //+3 at

@@ -14,7 +14,7 @@ public class PreBattleGUI : MonoBehaviour
     private PotionTemplate[] PartyPotions = new PotionTemplate[3];
 
     private string ActiveMonsterName;
-    private string ActiveMonsterAbility;
+    private string ActiveMonsterLevel;
 
     private PotionTemplate ActivePotion;
     private int ActiveID;
@@ -137,7 +137,7 @@ public class PreBattleGUI : MonoBehaviour
         GUIState = GUIStates.Main;
 
         ActiveMonsterName = MonsterManager.GetCurrentMonster().MonsterName;
-        ActiveMonsterAbility = "Level " + MonsterManager.GetCurrentMonster().iMonsterLevel;
+        ActiveMonsterLevel = "Level " + MonsterManager.GetCurrentMonster().iMonsterLevel;
 
         PartyMembers.Clear();
         PartyMembers = PartyManager.GetPartyList();
