@@ -144,7 +144,7 @@ public class ChestTileBehaviour : MonoBehaviour
         // because this can be called before Start.
         if (myTransform == null)
         {
-            myRenderer = base.gameObject.renderer;
+            myRenderer = gameObject.renderer;
             myTransform = transform;
         }
         ChestScript = Chest;
@@ -162,7 +162,7 @@ public class ChestTileBehaviour : MonoBehaviour
     {
         if (myTransform == null)
         {
-            myRenderer = base.gameObject.renderer;
+            myRenderer = gameObject.renderer;
             myTransform = transform;
         }
         sMyLetter = s;
@@ -243,7 +243,7 @@ public class ChestTileBehaviour : MonoBehaviour
     {
         if (myTransform == null)
         {
-            myRenderer = base.gameObject.renderer;
+            myRenderer = gameObject.renderer;
             myTransform = transform;
         }
 

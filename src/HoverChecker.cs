@@ -10,8 +10,6 @@ public class HoverChecker
     private static bool bHovering = false;
     private static bool bHoveringPause = false;
 
-    public HoverChecker() { }
-
     /// <summary>
     /// Each entry is {x, y, width, height, id}; returns the id of the first rect containing the
     /// mouse, or -1 if none or the list is empty.

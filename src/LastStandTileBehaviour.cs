@@ -104,7 +104,7 @@ public class LastStandTileBehaviour : MonoBehaviour
     {
         if (myTransform == null)
         {
-            myRenderer = base.gameObject.renderer;
+            myRenderer = gameObject.renderer;
             myTransform = transform;
         }
         sMyLetter = s;
@@ -167,7 +167,7 @@ public class LastStandTileBehaviour : MonoBehaviour
     {
         if (myRenderer == null)
         {
-            myRenderer = base.gameObject.renderer;
+            myRenderer = gameObject.renderer;
         }
         // Reading material gives this renderer its own instance, so the offset affects only this
         // tile.

@@ -9,8 +9,6 @@ public class MonsterBuffManager
 {
     static List<MonsterBuffTemplate> MonsterBuffs;
 
-    public MonsterBuffManager() { }
-
     static MonsterBuffManager()
     {
         MonsterBuffs = new List<MonsterBuffTemplate>();

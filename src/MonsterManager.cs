@@ -20,8 +20,6 @@ public class MonsterManager
 
     static bool bTryManualAttack = false;
 
-    public MonsterManager() { }
-
     public static void Tick()
     {
         if (MiscValues.IsZenTurnBased() == true)

@@ -6,9 +6,9 @@ public class OrbitScript : MonoBehaviour
 {
     private Transform myTransform;
 
-    [SerializeField()]
+    [SerializeField]
     private float fXOffset;
-    [SerializeField()]
+    [SerializeField]
     private float fYOffset;
 
     private float fTimeTrack;

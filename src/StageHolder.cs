@@ -55,10 +55,6 @@ public class StageHolder : MonoBehaviour
     private StageData Special03Stage;
     private StageData Special04Stage;
 
-    public StageHolder()
-    {
-    }
-
     /// <summary>
     /// Accepts only "Start", "Connectors" or "Special". Any other string logs an error and returns
     /// null, so callers must handle null.

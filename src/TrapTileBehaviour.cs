@@ -36,7 +36,7 @@ public class TrapTileBehaviour : MonoBehaviour
     {
         // SetReferences and UpdateTileLetter fill these too because they can be called before
         // Start.
-        myRenderer = base.gameObject.renderer;
+        myRenderer = gameObject.renderer;
         myTransform = transform;
         myCollider = (BoxCollider)gameObject.collider;
         mySize = myTransform.localScale;
@@ -96,7 +96,7 @@ public class TrapTileBehaviour : MonoBehaviour
     {
         if (myTransform == null)
         {
-            myRenderer = base.gameObject.renderer;
+            myRenderer = gameObject.renderer;
             myTransform = transform;
         }
         TrapScript = Trap;
@@ -114,7 +114,7 @@ public class TrapTileBehaviour : MonoBehaviour
     {
         if (myTransform == null)
         {
-            myRenderer = base.gameObject.renderer;
+            myRenderer = gameObject.renderer;
             myTransform = transform;
         }
         sMyLetter = s;
@@ -223,7 +223,7 @@ public class TrapTileBehaviour : MonoBehaviour
     {
         if (myRenderer == null)
         {
-            myRenderer = base.gameObject.renderer;
+            myRenderer = gameObject.renderer;
         }
 
         // Both materials must share the sheet layout, as the same offset goes on whichever is
